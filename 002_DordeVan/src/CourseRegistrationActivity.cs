@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using DomainClasses;
+using CodeClient;
+using Newtonsoft.Json;
+using Android.Graphics;
+
+namespace DordeVan
+{
+    [Activity(Label = "ثبت نام دوره", Icon = "@drawable/icon", Theme = "@android:style/Theme.Black.NoTitleBar", NoHistory = false)]
+    public class CourseRegistrationActivity : Activity
+    {
+        ListView lvCourseRegisteration;
+        LinearLayout llPreviousIcon_CourseRegisteration, llCourseRegisterationHistory;
+        List<CareerSelectViewModel> CourseRegisterations;
+        Button btnCourseRegisteration;
+        public static ProgressDialog Progress;
+
+        public List<CheckBox> ChkChecked = new List<CheckBox>();
+        
+        public string result = "";
+
+        /// <summary>
+        /// Loads the list of courses open for registration on a worker thread and binds it on the
+        /// UI thread.
+        /// </summary>
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.CourseRegisteration);
+            #region
+            ClientsCode cls = new ClientsCode(GetString(Resource.String.ClientCode));
+            llPreviousIcon_CourseRegisteration = FindViewById<LinearLayout>(Resource.Id.llPreviousIcon_CourseRegisteration);
+            btnCourseRegisteration = FindViewById<Button>(Resource.Id.btnCourseRegisteration);
+            Color c = new Color(94, 177, 255, 255);
+            btnCourseRegisteration.SetBackgroundColor(c);
+            #endregion
+            lvCourseRegisteration = FindViewById<ListView>(Resource.Id.lvCourseRegisteration);
+            #region
+            // Only shows a warning. The load below still starts even when there is no connection.
+            if (CheckNetwork.CheckNetworkConnection() == false)
+            {
+                AlertDialog.Builder alert1 = new AlertDialog.Builder(this);
+                alert1.SetTitle("خطا در اتصال به اینترنت");
+                alert1.SetMessage("لطقاً تنظیمات مربوط به شبکه خود را مجدداً بررسی نمایید.");
+                alert1.Show();
+            }
+            #endregion
+            Progress = ProgressDialog.Show(this, "ثبت نام دوره", "در حال بارگیری دوره ها. لطفا کمی صبر کنید...");
+            #region
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
+            {
+
+
+                // The token pair is updated only on success. On failure, result holds a status
+                // such as "login" or "no data".
+                if (cls.GetCareerSelect(SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
+                {
+                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                    CourseRegisterations = JsonConvert.DeserializeObject<List<CareerSelectViewModel>>(result);
+                }
+
+            }).ContinueWith(task =>
+            {
+                Progress.Cancel();
+                if (CourseRegisterations != null)
+                    lvCourseRegisteration.Adapter = new CourseRegisterationAdapter(this, CourseRegisterations);
+                else if (result == "login")
+                {
+                    Intent i = new Intent(this, typeof(SplashActivity));
+                    i.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
+                    StartActivity(i);
+                    Finish();
+                }
+                else if (result == "no data")
+                {
+                    var alert = new AlertDialog.Builder(this);
+                    alert.SetMessage("دوره ای جهت ثبت نام لحاظ نگردیده است.");
+                    alert.Show();
+                }
+
+            }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
+
+
+
+            #endregion
+
+            llPreviousIcon_CourseRegisteration.Click += LlPreviousIcon_CourseRegisteration_Click;
+            btnCourseRegisteration.Click+=BtnCourseRegisteration_Click;
+
+        }
+
+        /// <summary>
+        /// Sends the courses the adapter has collected in CRIDS and opens the invoice with the
+        /// returned invoice and summary JSON.
+        /// </summary>
+        void BtnCourseRegisteration_Click(object sender, EventArgs e)
+        {
+            Color c = new Color(177, 206, 255, 255);
+            btnCourseRegisteration.SetBackgroundColor(c);
+            #region
+            if (CheckNetwork.CheckNetworkConnection() == false)
+            {
+                AlertDialog.Builder alert = new AlertDialog.Builder(this);
+                alert.SetTitle("خطا در اتصال به اینترنت");
+                alert.SetMessage("لطقاً تنظیمات مربوط به شبکه خود را مجدداً بررسی نمایید.");
+                alert.Show();
+                return;
+            }
+            #endregion
+            ClientsCode cls = new ClientsCode(GetString(Resource.String.ClientCode));
+            Intent i;
+            // On success, s receives the summary and f the invoice. On failure, f carries the
+            // status string checked below.
+            if (cls.SendBeforePaymentCareer(CourseRegisterationAdapter.CRIDS, SplashActivity.Refresh_TokenOld, out s, out f, out SplashActivity.Refresh_TokenNew))
+            {
+                SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                i = new Intent(this, typeof(FactorActivity));
+                // FactorActivity expects both extras. No "Source" extra is sent, so it treats this
+                // as a course invoice.
+                i.PutExtra("Factor", f);
+                i.PutExtra("Summary", s);
+                StartActivity(i);
+            }
+            else
+            {
+                // Only "login" is handled. Any other failure leaves the user on this screen
+                // without a message.
+                switch (f)
+                {
+                    case "login":
+                        Intent intent = new Intent(this, typeof(SplashActivity));
+                        intent.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
+                        StartActivity(intent);
+                        Finish();
+                        break;
+                }
+            }
+        }
+        public string s;
+        public string f;
+        void LlPreviousIcon_CourseRegisteration_Click(object sender, EventArgs e)
+        {
+            OnBackPressed();
+        }
+        /// <summary>
+        /// Restores the normal button color after the pressed color set in the click handler.
+        /// </summary>
+        protected override void OnResume()
+        {
+            base.OnResume();
+            Color c = new Color(94, 177, 255, 255);
+            btnCourseRegisteration.SetBackgroundColor(c);
+        }
+
+        protected override void AttachBaseContext(Context @base)
+        {
+            base.AttachBaseContext(UK.CO.Chrisjenx.Calligraphy.CalligraphyContextWrapper.Wrap(@base));
+        }
+
+    }
+
+}

@@ -1,0 +1,12 @@
+using DomainClasses;
+using Newtonsoft.Json;
+namespace DordeVan
+{
+    /// <summary>
+    /// Holds only a message body.
+    /// </summary>
+    public class MessadeSample
+    {
+        public string body { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Data;
+using System.Text;
+
+namespace CodeClient.AppCode
+{
+    public class Authenticating
+    {
+        public static string EncryptDES(string plainText)
+        {
+            cTripleDES te = new cTripleDES(Encoding.ASCII.GetBytes("YOUR_KEY_16CHARS"), Encoding.ASCII.GetBytes("YOUR_IV_16_CHARS"));
+            string item = te.Encrypt(plainText);
+            return item;
+        }
+
+        public static string DecryptDES(string plainText)
+        {
+            cTripleDES te = new cTripleDES(Encoding.ASCII.GetBytes("YOUR_KEY_16CHARS"), Encoding.ASCII.GetBytes("YOUR_IV_16_CHARS"));
+            string item = te.Decrypt(plainText);
+            return item;
+        }
+    }
+}
