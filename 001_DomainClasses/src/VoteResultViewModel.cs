@@ -1,0 +1,8 @@
+namespace DomainClasses
+{
+    public class VoteResultViewModel
+    {
+        public string ItemText { get; set; }
+        public int NumVote { get; set; }
+    }
+}
