@@ -57,11 +57,11 @@ namespace DordeVan
                 Progress = ProgressDialog.Show(this, "ارتباط با مدیریت", "در حال بارگیری رکوردهای ارتباط با مدیریت، لطفا کمی صبر کنید...");
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    ClientsCode cc = new ClientsCode(GetString(Resource.String.ApiAddress));
-                    // The refresh token is passed by ref and the new one is copied back into
+                    ClientsCode cc = new ClientsCode(GetString(Resource.String.PortalName));
+                    // The new refresh token comes back through out and is copied into
                     // Refresh_TokenOld only on success, so the next call always sends the most
                     // recent token.
-                    if (cc.GetAllContactUs(SplashActivity.Refresh_TokenOld, ref f, ref SplashActivity.Refresh_TokenNew))
+                    if (cc.GetAllContactUs(SplashActivity.Refresh_TokenOld, out f, out SplashActivity.Refresh_TokenNew))
                     {
                         SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
                         // f is the raw response text; the same string is used below as a status
@@ -133,13 +133,13 @@ namespace DordeVan
                 if (!String.IsNullOrEmpty(txtMultiContextMessage.Text))
                 {
 
-                    ClientsCode cc = new ClientsCode(GetString(Resource.String.ApiAddress));
+                    ClientsCode cc = new ClientsCode(GetString(Resource.String.PortalName));
                     ContactUsViewModel cvm = new ContactUsViewModel();
                     cvm.Subject = " نرم افزار موبایل نمونه همراه ";
                     cvm.Text = txtMultiContextMessage.Text;
                     // The reply to the send lands in f, while the reload below uses f1, so the two
                     // results are kept apart.
-                    cc.SendContactUs(cvm, SplashActivity.Refresh_TokenOld, ref f, ref SplashActivity.Refresh_TokenNew);
+                    cc.SendContactUs(cvm, SplashActivity.Refresh_TokenOld, out f, out SplashActivity.Refresh_TokenNew);
                     SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
 
                     txtMultiContextMessage.Text = "";
@@ -158,8 +158,8 @@ namespace DordeVan
                     }
                     else
                     {
-                        ClientsCode cl = new ClientsCode(GetString(Resource.String.ApiAddress));
-                        if (cc.GetAllContactUs(SplashActivity.Refresh_TokenOld, ref f1, ref SplashActivity.Refresh_TokenNew))
+                        ClientsCode cl = new ClientsCode(GetString(Resource.String.PortalName));
+                        if (cc.GetAllContactUs(SplashActivity.Refresh_TokenOld, out f1, out SplashActivity.Refresh_TokenNew))
                         {
                             SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
                             getall = JsonConvert.DeserializeObject<List<GetAllContactUsViewModel>>(f1);
@@ -241,9 +241,8 @@ namespace DordeVan
             if (view == null) // no view to re-use, create new
                 view = _context.LayoutInflater.Inflate(Resource.Layout.ContactManagementHistoryLayout, null);
 
-            // ToString on Answer and Question throws when either is null, so every item needs both
-            // values.
-            view.FindViewById<TextView>(Resource.Id.txtViewHistoryAnswerContactManagement).Text =item.Answer.ToString();
+            // A question not answered yet has a null Answer and shows no answer.
+            view.FindViewById<TextView>(Resource.Id.txtViewHistoryAnswerContactManagement).Text =item.Answer;
             imgSender = view.FindViewById<ImageView>(Resource.Id.ivHistoryImageAnswerContactManagement);
             string imagepathanswerbouble = MainActivity.StudentInformationArray[5];
             Koush.UrlImageViewHelper.SetUrlDrawable(imgSender, imagepathanswerbouble);
@@ -560,8 +559,8 @@ namespace DordeVan
                 Progress = ProgressDialog.Show(this, "اقساط", "در حال بارگیری اقساط، لطفا کمی صبر کنید...");
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    ClientsCode cc = new ClientsCode(GetString(Resource.String.ApiAddress));
-                    if (cc.GetInstallmentSelect(SplashActivity.Refresh_TokenOld, ref result, ref SplashActivity.Refresh_TokenNew))
+                    ClientsCode cc = new ClientsCode(GetString(Resource.String.PortalName));
+                    if (cc.GetInstallmentSelect(SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
                     {
                         SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
 
@@ -686,6 +685,14 @@ namespace DordeVan
     {
         public string Username { get; set; }
         public string Password { get; set; }
+    }
+    /// <summary>
+    /// Written to BroadCast.json at login: the portal's address and the student's user id.
+    /// </summary>
+    class BroadcastInitialize
+    {
+        public string ProtalName { get; set; }
+        public string UserId { get; set; }
     }
     class ServiceInGroupAdapter : BaseAdapter<StoreGetByServiceIdViewModel>
     {

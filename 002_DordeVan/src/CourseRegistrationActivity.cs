@@ -36,7 +36,7 @@ namespace DordeVan
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.CourseRegisteration);
             #region
-            ClientsCode cls = new ClientsCode(GetString(Resource.String.ClientCode));
+            ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
             llPreviousIcon_CourseRegisteration = FindViewById<LinearLayout>(Resource.Id.llPreviousIcon_CourseRegisteration);
             btnCourseRegisteration = FindViewById<Button>(Resource.Id.btnCourseRegisteration);
             Color c = new Color(94, 177, 255, 255);
@@ -115,7 +115,7 @@ namespace DordeVan
                 return;
             }
             #endregion
-            ClientsCode cls = new ClientsCode(GetString(Resource.String.ClientCode));
+            ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
             Intent i;
             // On success, s receives the summary and f the invoice. On failure, f carries the
             // status string checked below.

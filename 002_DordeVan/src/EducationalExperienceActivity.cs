@@ -49,7 +49,7 @@ namespace DordeVan
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
 
-                    ClientsCode cls = new ClientsCode(GetString(Resource.String.ClientCode));
+                    ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
 
                     // EducationalExperiences stays null unless this call succeeds. The
                     // continuation uses that null to choose which message to show.

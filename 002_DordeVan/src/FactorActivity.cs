@@ -115,7 +115,7 @@ namespace DordeVan
             #endregion
 
 
-            ClientsCode cls = new ClientsCode(GetString(Resource.String.ClientCode));
+            ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
             string ids = "";
             // Builds a comma list with a trailing comma, e.g. Ids 3 and 7 give "3,7,".
             foreach (var item in ListSummary)
@@ -172,7 +172,7 @@ namespace DordeVan
             }
             #endregion
 
-            ClientsCode cls = new ClientsCode(GetString(Resource.String.ClientCode));
+            ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
             string result = "";
 
             // Built the same way as the cancel list, with a trailing comma, e.g. "3,7,".

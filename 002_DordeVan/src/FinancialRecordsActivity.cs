@@ -7,7 +7,6 @@ using Android.Widget;
 using CodeClient;
 using DomainClasses;
 using Newtonsoft.Json;
-using Org.Json;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -49,10 +48,10 @@ namespace DordeVan
                 Task.Factory.StartNew(() =>
                 {
                     #region GetMessages
-                    ClientsCode ws = new ClientsCode(GetString(Resource.String.BaseRoote));
-                    // result is filled by reference with either the JSON body or a status word
+                    ClientsCode ws = new ClientsCode(GetString(Resource.String.PortalName));
+                    // result is filled through out with either the JSON body or a status word
                     // such as "login" or "no data", which the continuation reads.
-                    if (ws.GetHistoryTracking(SplashActivity.Refresh_TokenOld, ref result, ref SplashActivity.Refresh_TokenNew))
+                    if (ws.GetHistoryTracking(SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
                     {
                         // The refresh token is rotated on each successful call, and the next
                         // request must send the new value.

@@ -1,7 +1,6 @@
 using Android.App;
 using Android.Widget;
 using Android.OS;
-using Android.Content.PM;
 using Android.Content;
 using System;
 using System.Linq;
@@ -99,7 +98,7 @@ namespace DordeVan
             jsonPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
             string[] jsonfiles = Directory.GetFiles(jsonPath, "*.json");
             File.Delete(Path.Combine(jsonPath, "Authentication.json"));
-            ClientsCode ws = new ClientsCode(GetString(Resource.String.BaseRoote));
+            ClientsCode ws = new ClientsCode(GetString(Resource.String.PortalName));
             ws.Logout();
             JavaSystem.Exit(0);
             #endregion

@@ -46,8 +46,8 @@ namespace DordeVan
                 Task.Factory.StartNew(() =>
                 {
                     #region GetMessages
-                    ClientsCode ws = new ClientsCode(GetString(Resource.String.BaseRoote));
-                    if (ws.GetMessage(SplashActivity.Refresh_TokenOld, ref result,ref SplashActivity.Refresh_TokenNew))
+                    ClientsCode ws = new ClientsCode(GetString(Resource.String.PortalName));
+                    if (ws.GetMessage(SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
                     {
                         SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
                         listMessages = JsonConvert.DeserializeObject<List<MessagesViewModel>>(result);
@@ -67,7 +67,7 @@ namespace DordeVan
                             msgnt.Ids = msgNotRead;
                             // This uses the token that was just rotated by GetMessage. After a
                             // successful call the token is rotated again.
-                            if (ws.SendMessage(msgnt, SplashActivity.Refresh_TokenOld, ref result, ref SplashActivity.Refresh_TokenNew))
+                            if (ws.SendMessage(msgnt, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
                             {
                                 SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
                                 // Returning only ends the background lambda. The UI continuation

@@ -7,9 +7,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.Webkit;
-using Android.Net.Http;
 using System.Security.Authentication;
-using Java.Security.Cert;
 using DomainClasses;
 
 

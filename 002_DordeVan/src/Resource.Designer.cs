@@ -262,6 +262,9 @@ namespace DordeVan {
 			// aapt resource value: 0x7f0500fd
 			public const int BSLogoImage = 2131034365;
 			
+			// aapt resource value: 0x7f050110
+			public const int Chart = 2131034384;
+			
 			// aapt resource value: 0x7f0500f1
 			public const int DordeVanContainer = 2131034353;
 			
@@ -334,6 +337,21 @@ namespace DordeVan {
 			// aapt resource value: 0x7f050109
 			public const int TestScores_MainLinearLayout = 2131034377;
 			
+			// aapt resource value: 0x7f050111
+			public const int TxtFactorNumber = 2131034385;
+			
+			// aapt resource value: 0x7f050112
+			public const int TxtFactorPrice = 2131034386;
+			
+			// aapt resource value: 0x7f050113
+			public const int TxtFactorServiceName = 2131034387;
+			
+			// aapt resource value: 0x7f050114
+			public const int btnBascketPayment = 2131034388;
+			
+			// aapt resource value: 0x7f050115
+			public const int btnContactmanageMent_SendMessage = 2131034389;
+			
 			// aapt resource value: 0x7f050061
 			public const int btnCourseRegisteration = 2131034209;
 			
@@ -342,6 +360,9 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f050062
 			public const int btnDialogExit = 2131034210;
+			
+			// aapt resource value: 0x7f050116
+			public const int btnDialogServiceGroupExit = 2131034390;
 			
 			// aapt resource value: 0x7f05008d
 			public const int btnFinalPayment = 2131034253;
@@ -367,14 +388,26 @@ namespace DordeVan {
 			// aapt resource value: 0x7f050106
 			public const int btnVote = 2131034374;
 			
+			// aapt resource value: 0x7f050117
+			public const int btn_login = 2131034391;
+			
+			// aapt resource value: 0x7f050118
+			public const int btn_vote = 2131034392;
+			
 			// aapt resource value: 0x7f050000
 			public const int calligraphy_tag_id = 2131034112;
+			
+			// aapt resource value: 0x7f050119
+			public const int cbCourseRegisterationSelect = 2131034393;
 			
 			// aapt resource value: 0x7f050055
 			public const int chkCourseRegesteration = 2131034197;
 			
 			// aapt resource value: 0x7f0500f9
 			public const int chkRememberMe = 2131034361;
+			
+			// aapt resource value: 0x7f05011a
+			public const int chk_remember_me = 2131034394;
 			
 			// aapt resource value: 0x7f0500f8
 			public const int etPassword = 2131034360;
@@ -400,6 +433,9 @@ namespace DordeVan {
 			// aapt resource value: 0x7f0500ab
 			public const int imgLogout = 2131034283;
 			
+			// aapt resource value: 0x7f05011b
+			public const int imgMainActivity_StudentPicture = 2131034395;
+			
 			// aapt resource value: 0x7f0500df
 			public const int imgNoNetwork = 2131034335;
 			
@@ -420,6 +456,15 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f0500af
 			public const int imgUserPic = 2131034287;
+			
+			// aapt resource value: 0x7f05011c
+			public const int ivHistoryImageAnswerContactManagement = 2131034396;
+			
+			// aapt resource value: 0x7f05011d
+			public const int ivHistoryImageAskContactManagement = 2131034397;
+			
+			// aapt resource value: 0x7f05011e
+			public const int ivServiceImageServiceInGroupAdapter = 2131034398;
 			
 			// aapt resource value: 0x7f050027
 			public const int lblBascketDiscount = 2131034151;
@@ -481,6 +526,9 @@ namespace DordeVan {
 			// aapt resource value: 0x7f0500d1
 			public const int ll = 2131034321;
 			
+			// aapt resource value: 0x7f05011f
+			public const int llAbsebt = 2131034399;
+			
 			// aapt resource value: 0x7f0500d2
 			public const int llAbsent = 2131034322;
 			
@@ -514,6 +562,9 @@ namespace DordeVan {
 			// aapt resource value: 0x7f050036
 			public const int llContactMessageContext = 2131034166;
 			
+			// aapt resource value: 0x7f050120
+			public const int llContactSurvey = 2131034400;
+			
 			// aapt resource value: 0x7f050068
 			public const int llContainerCourseName = 2131034216;
 			
@@ -528,6 +579,9 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f05004b
 			public const int llCourseNameRC = 2131034187;
+			
+			// aapt resource value: 0x7f050121
+			public const int llCourseRegisterAdaptor = 2131034401;
 			
 			// aapt resource value: 0x7f05005f
 			public const int llCourseRegisterationFooter = 2131034207;
@@ -556,6 +610,9 @@ namespace DordeVan {
 			// aapt resource value: 0x7f0500bd
 			public const int llEducationalExperience = 2131034301;
 			
+			// aapt resource value: 0x7f050122
+			public const int llEducationalExperienceAdapter = 2131034402;
+			
 			// aapt resource value: 0x7f050072
 			public const int llEducationalExperience_MainLinearLayout = 2131034226;
 			
@@ -568,6 +625,9 @@ namespace DordeVan {
 			// aapt resource value: 0x7f050073
 			public const int llEndEduExp = 2131034227;
 			
+			// aapt resource value: 0x7f050123
+			public const int llFactorHistory = 2131034403;
+			
 			// aapt resource value: 0x7f05008e
 			public const int llFactorTitle = 2131034254;
 			
@@ -576,6 +636,9 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f0500cd
 			public const int llFinancialRecord = 2131034317;
+			
+			// aapt resource value: 0x7f050124
+			public const int llFinancialRecordRow_Background = 2131034404;
 			
 			// aapt resource value: 0x7f050096
 			public const int llFinancialRecords = 2131034262;
@@ -598,6 +661,9 @@ namespace DordeVan {
 			// aapt resource value: 0x7f0500c3
 			public const int llInstallment = 2131034307;
 			
+			// aapt resource value: 0x7f050125
+			public const int llInstallmentAdapter = 2131034405;
+			
 			// aapt resource value: 0x7f0500a1
 			public const int llInstallmentListItem = 2131034273;
 			
@@ -612,6 +678,9 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f0500aa
 			public const int llLogot = 2131034282;
+			
+			// aapt resource value: 0x7f050126
+			public const int llLogout = 2131034406;
 			
 			// aapt resource value: 0x7f0500a9
 			public const int llLogoutContainer = 2131034281;
@@ -691,6 +760,9 @@ namespace DordeVan {
 			// aapt resource value: 0x7f05009a
 			public const int llPreviousIcon_Installment = 2131034266;
 			
+			// aapt resource value: 0x7f050127
+			public const int llPreviousIcon_InstallmentLayout = 2131034407;
+			
 			// aapt resource value: 0x7f0500d4
 			public const int llPreviousIcon_MessagesLayout = 2131034324;
 			
@@ -703,8 +775,14 @@ namespace DordeVan {
 			// aapt resource value: 0x7f050100
 			public const int llPreviousIcon_Survey = 2131034368;
 			
+			// aapt resource value: 0x7f050128
+			public const int llPreviousIcon_TestCourseDetails = 2131034408;
+			
 			// aapt resource value: 0x7f05010a
 			public const int llPreviousIcon_TestScores = 2131034378;
+			
+			// aapt resource value: 0x7f050129
+			public const int llPrevious_Factor = 2131034409;
 			
 			// aapt resource value: 0x7f05009d
 			public const int llPriceInstallment = 2131034269;
@@ -750,6 +828,9 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f0500e4
 			public const int llServiceGroupItemContainer = 2131034340;
+			
+			// aapt resource value: 0x7f05012a
+			public const int llServiceInGroupAdapter = 2131034410;
 			
 			// aapt resource value: 0x7f05001e
 			public const int llServiceItemContainer = 2131034142;
@@ -847,6 +928,18 @@ namespace DordeVan {
 			// aapt resource value: 0x7f0500ae
 			public const int llUserPic = 2131034286;
 			
+			// aapt resource value: 0x7f05012b
+			public const int ll_back_test_score_history = 2131034411;
+			
+			// aapt resource value: 0x7f05012c
+			public const int ll_previous_icon_survey = 2131034412;
+			
+			// aapt resource value: 0x7f05012d
+			public const int ll_previous_icon_test_scores = 2131034413;
+			
+			// aapt resource value: 0x7f05012e
+			public const int ll_skip_survey_result = 2131034414;
+			
 			// aapt resource value: 0x7f050105
 			public const int llbtnVote = 2131034373;
 			
@@ -855,6 +948,9 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f05003d
 			public const int llsenderIcon = 2131034173;
+			
+			// aapt resource value: 0x7f05012f
+			public const int loginControls = 2131034415;
 			
 			// aapt resource value: 0x7f050014
 			public const int lvAbsentHistory = 2131034132;
@@ -871,11 +967,20 @@ namespace DordeVan {
 			// aapt resource value: 0x7f050080
 			public const int lvEducationalExpHistory = 2131034240;
 			
+			// aapt resource value: 0x7f050130
+			public const int lvEducationalExperienceHistory = 2131034416;
+			
 			// aapt resource value: 0x7f050086
 			public const int lvFactor = 2131034246;
 			
 			// aapt resource value: 0x7f050095
 			public const int lvFinancialRecords = 2131034261;
+			
+			// aapt resource value: 0x7f050131
+			public const int lvHistoryMessagesContactManagement = 2131034417;
+			
+			// aapt resource value: 0x7f050132
+			public const int lvInstallment = 2131034418;
 			
 			// aapt resource value: 0x7f0500a0
 			public const int lvInstallmentHistory = 2131034272;
@@ -892,6 +997,9 @@ namespace DordeVan {
 			// aapt resource value: 0x7f05010b
 			public const int lvTextScoreHistory = 2131034379;
 			
+			// aapt resource value: 0x7f050133
+			public const int lv_test_score_history = 2131034419;
+			
 			// aapt resource value: 0x7f0500d3
 			public const int msgl_MainLinearLayout = 2131034323;
 			
@@ -900,6 +1008,9 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f050104
 			public const int rgSurvey = 2131034372;
+			
+			// aapt resource value: 0x7f050134
+			public const int rg_survey = 2131034420;
 			
 			// aapt resource value: 0x7f0500b9
 			public const int scrollView1 = 2131034297;
@@ -922,14 +1033,44 @@ namespace DordeVan {
 			// aapt resource value: 0x7f050098
 			public const int textView4 = 2131034264;
 			
+			// aapt resource value: 0x7f050135
+			public const int tvFinancialRecordRow_Cost = 2131034421;
+			
+			// aapt resource value: 0x7f050136
+			public const int tvFinancialRecordRow_DateFa = 2131034422;
+			
+			// aapt resource value: 0x7f050137
+			public const int tvFinancialRecordRow_NameBank = 2131034423;
+			
+			// aapt resource value: 0x7f050138
+			public const int tvFinancialRecordRow_TypeCost = 2131034424;
+			
+			// aapt resource value: 0x7f050139
+			public const int tvMessageHistory_Date = 2131034425;
+			
+			// aapt resource value: 0x7f05013a
+			public const int tvMessageHistory_Text = 2131034426;
+			
+			// aapt resource value: 0x7f05013b
+			public const int tvMessageHistory_Title = 2131034427;
+			
+			// aapt resource value: 0x7f05013c
+			public const int txtAboutCourses_TestCourseDitails = 2131034428;
+			
 			// aapt resource value: 0x7f050016
 			public const int txtAbsentClassName = 2131034134;
 			
 			// aapt resource value: 0x7f050011
 			public const int txtAbsentDate = 2131034129;
 			
+			// aapt resource value: 0x7f05013d
+			public const int txtAbsentStatus = 2131034429;
+			
 			// aapt resource value: 0x7f0500b8
 			public const int txtAcademyYear = 2131034296;
+			
+			// aapt resource value: 0x7f05013e
+			public const int txtAdditionalHours_TestCourseDitails = 2131034430;
 			
 			// aapt resource value: 0x7f05006c
 			public const int txtAvgScore = 2131034220;
@@ -939,6 +1080,9 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f05001a
 			public const int txtBasketCount = 2131034138;
+			
+			// aapt resource value: 0x7f05013f
+			public const int txtBeginOfCourse_EducationalExperienceAdapter = 2131034431;
 			
 			// aapt resource value: 0x7f050090
 			public const int txtBuyDescription = 2131034256;
@@ -961,11 +1105,17 @@ namespace DordeVan {
 			// aapt resource value: 0x7f050069
 			public const int txtCourseNameTitle = 2131034217;
 			
+			// aapt resource value: 0x7f050140
+			public const int txtCourseOutline_TestCourseDitails = 2131034432;
+			
 			// aapt resource value: 0x7f05006a
 			public const int txtCourseScore = 2131034218;
 			
 			// aapt resource value: 0x7f05006b
 			public const int txtCourseScoreTitle = 2131034219;
+			
+			// aapt resource value: 0x7f050141
+			public const int txtCourseTitle_EducationalExperienceAdapter = 2131034433;
 			
 			// aapt resource value: 0x7f0500a3
 			public const int txtDateLineInstallment = 2131034275;
@@ -973,8 +1123,14 @@ namespace DordeVan {
 			// aapt resource value: 0x7f0500a5
 			public const int txtDescriptionInstallment = 2131034277;
 			
+			// aapt resource value: 0x7f050142
+			public const int txtDetailsServiceServiceInGroupAdapter = 2131034434;
+			
 			// aapt resource value: 0x7f05004f
 			public const int txtDiscountCR = 2131034191;
+			
+			// aapt resource value: 0x7f050143
+			public const int txtDiscountPrice = 2131034435;
 			
 			// aapt resource value: 0x7f05005a
 			public const int txtEndDate = 2131034202;
@@ -982,11 +1138,17 @@ namespace DordeVan {
 			// aapt resource value: 0x7f050074
 			public const int txtEndEduExp = 2131034228;
 			
+			// aapt resource value: 0x7f050144
+			public const int txtEndOfCourse_EducationalExperienceAdapter = 2131034436;
+			
 			// aapt resource value: 0x7f050089
 			public const int txtFactor = 2131034249;
 			
 			// aapt resource value: 0x7f050051
 			public const int txtFinalCR = 2131034193;
+			
+			// aapt resource value: 0x7f050145
+			public const int txtFinalPrice = 2131034437;
 			
 			// aapt resource value: 0x7f0500b6
 			public const int txtFullname = 2131034294;
@@ -996,6 +1158,18 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f0500d9
 			public const int txtMSGDate = 2131034329;
+			
+			// aapt resource value: 0x7f050146
+			public const int txtMainActivity_ClassName = 2131034438;
+			
+			// aapt resource value: 0x7f050147
+			public const int txtMainActivity_InstituteName = 2131034439;
+			
+			// aapt resource value: 0x7f050148
+			public const int txtMainActivity_StudentFirstName = 2131034440;
+			
+			// aapt resource value: 0x7f050149
+			public const int txtMainActivity_StudentLastName = 2131034441;
 			
 			// aapt resource value: 0x7f05005d
 			public const int txtMasterName = 2131034205;
@@ -1057,11 +1231,95 @@ namespace DordeVan {
 			// aapt resource value: 0x7f05008b
 			public const int txtSumTitle = 2131034251;
 			
+			// aapt resource value: 0x7f05014a
+			public const int txtTeacherName_EducationalExperience = 2131034442;
+			
 			// aapt resource value: 0x7f0500b4
 			public const int txtTenderCode = 2131034292;
 			
 			// aapt resource value: 0x7f05010f
 			public const int txtTestName = 2131034383;
+			
+			// aapt resource value: 0x7f05014b
+			public const int txtTitle_TestCourseDitails = 2131034443;
+			
+			// aapt resource value: 0x7f05014c
+			public const int txtViewCourseRegisteraionAdaptorStartDate = 2131034444;
+			
+			// aapt resource value: 0x7f05014d
+			public const int txtViewCourseRegisterationAdaptorDiscount = 2131034445;
+			
+			// aapt resource value: 0x7f05014e
+			public const int txtViewCourseRegisterationAdaptorFinalPrice = 2131034446;
+			
+			// aapt resource value: 0x7f05014f
+			public const int txtViewCourseRegisterationAdaptorPrice = 2131034447;
+			
+			// aapt resource value: 0x7f050150
+			public const int txtViewCourseRegisterationAdaptoreEducationCenter = 2131034448;
+			
+			// aapt resource value: 0x7f050151
+			public const int txtViewCourseRegistertionAdaptorNameCourse = 2131034449;
+			
+			// aapt resource value: 0x7f050152
+			public const int txtViewHistoryAnswerContactManagement = 2131034450;
+			
+			// aapt resource value: 0x7f050153
+			public const int txtViewHistoryAskContactManagement = 2131034451;
+			
+			// aapt resource value: 0x7f050154
+			public const int txtViewInstallmentDate = 2131034452;
+			
+			// aapt resource value: 0x7f050155
+			public const int txtViewInstallmentNotyet = 2131034453;
+			
+			// aapt resource value: 0x7f050156
+			public const int txtViewInstallmentPrice = 2131034454;
+			
+			// aapt resource value: 0x7f050157
+			public const int txtViewInstructorCoursesHistoryAdapterCoursName = 2131034455;
+			
+			// aapt resource value: 0x7f050158
+			public const int txtViewMyPersonalityTestExamResultScoreHistoryDialogCalendar = 2131034456;
+			
+			// aapt resource value: 0x7f050159
+			public const int txtViewMyPersonalityTestExamResultScoreHistoryDialogHour = 2131034457;
+			
+			// aapt resource value: 0x7f05015a
+			public const int txtViewMyPersonalityTestExamResultScoreHistoryDialogScore = 2131034458;
+			
+			// aapt resource value: 0x7f05015b
+			public const int txtViewMyPersonalityTestExamResultScoreHistoryDialogTitle = 2131034459;
+			
+			// aapt resource value: 0x7f05015c
+			public const int txtViewMyPersonalityTestExamResultScoreHistoryDialogType = 2131034460;
+			
+			// aapt resource value: 0x7f05015d
+			public const int txtViewNameServiceServiceInGroupAdapter = 2131034461;
+			
+			// aapt resource value: 0x7f05015e
+			public const int txtViewPrice = 2131034462;
+			
+			// aapt resource value: 0x7f05015f
+			public const int txtWeeklyDate_TestCourseDitails = 2131034463;
+			
+			// aapt resource value: 0x7f050160
+			public const int txt_password = 2131034464;
+			
+			// aapt resource value: 0x7f050161
+			public const int txt_survey_question = 2131034465;
+			
+			// aapt resource value: 0x7f050162
+			public const int txt_test_score_date = 2131034466;
+			
+			// aapt resource value: 0x7f050163
+			public const int txt_test_score_text_subject = 2131034467;
+			
+			// aapt resource value: 0x7f050164
+			public const int txt_test_score_text_test_score_id = 2131034468;
+			
+			// aapt resource value: 0x7f050165
+			public const int txt_username = 2131034469;
 			
 			// aapt resource value: 0x7f0500e2
 			public const int wvPayFees = 2131034338;
@@ -1088,11 +1346,23 @@ namespace DordeVan {
 			// aapt resource value: 0x7f030003
 			public const int BasketListItemLayout = 2130903043;
 			
+			// aapt resource value: 0x7f030020
+			public const int ContactManagement = 2130903072;
+			
+			// aapt resource value: 0x7f030021
+			public const int ContactManagementHistoryLayout = 2130903073;
+			
 			// aapt resource value: 0x7f030004
 			public const int ContactManagementLayout = 2130903044;
 			
 			// aapt resource value: 0x7f030005
 			public const int ContactManagementListItemLayout = 2130903045;
+			
+			// aapt resource value: 0x7f030022
+			public const int CourseRegisteration = 2130903074;
+			
+			// aapt resource value: 0x7f030023
+			public const int CourseRegisterationLayout = 2130903075;
 			
 			// aapt resource value: 0x7f030006
 			public const int CourseRegisterationListItemLayout = 2130903046;
@@ -1109,11 +1379,23 @@ namespace DordeVan {
 			// aapt resource value: 0x7f03000a
 			public const int DialogTestCourseDetailsLayout = 2130903050;
 			
+			// aapt resource value: 0x7f030024
+			public const int EducationalExperience = 2130903076;
+			
 			// aapt resource value: 0x7f03000b
 			public const int EducationalExperience0ListItemLayout = 2130903051;
 			
+			// aapt resource value: 0x7f030025
+			public const int EducationalExperienceAdapter = 2130903077;
+			
 			// aapt resource value: 0x7f03000c
 			public const int EducationalExperienceLayout = 2130903052;
+			
+			// aapt resource value: 0x7f030026
+			public const int Factor = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int FactorHistory = 2130903079;
 			
 			// aapt resource value: 0x7f03000d
 			public const int FactorLayout = 2130903053;
@@ -1127,6 +1409,12 @@ namespace DordeVan {
 			// aapt resource value: 0x7f030010
 			public const int FinancialRecordsListItemLayout = 2130903056;
 			
+			// aapt resource value: 0x7f030028
+			public const int FinancialRecordsRow = 2130903080;
+			
+			// aapt resource value: 0x7f030029
+			public const int InstallmentAdapter = 2130903081;
+			
 			// aapt resource value: 0x7f030011
 			public const int InstallmentLayout = 2130903057;
 			
@@ -1136,11 +1424,23 @@ namespace DordeVan {
 			// aapt resource value: 0x7f030013
 			public const int Main = 2130903059;
 			
+			// aapt resource value: 0x7f03002a
+			public const int MainLayout = 2130903082;
+			
 			// aapt resource value: 0x7f030014
 			public const int MessagesLayout = 2130903060;
 			
 			// aapt resource value: 0x7f030015
 			public const int MessagesListItemLayout = 2130903061;
+			
+			// aapt resource value: 0x7f03002b
+			public const int MessagesRow = 2130903083;
+			
+			// aapt resource value: 0x7f03002c
+			public const int MyPersonalityTestExamResultScoreHistoryDialog = 2130903084;
+			
+			// aapt resource value: 0x7f03002d
+			public const int NoNetworkActivity = 2130903085;
 			
 			// aapt resource value: 0x7f030016
 			public const int NoNetworkLayout = 2130903062;
@@ -1150,6 +1450,12 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f030018
 			public const int ServiceGroupListItem = 2130903064;
+			
+			// aapt resource value: 0x7f03002e
+			public const int ServiceInGroup = 2130903086;
+			
+			// aapt resource value: 0x7f03002f
+			public const int ServiceInGroupAdapter = 2130903087;
 			
 			// aapt resource value: 0x7f030019
 			public const int ServiceListItemLayout = 2130903065;
@@ -1165,6 +1471,9 @@ namespace DordeVan {
 			
 			// aapt resource value: 0x7f03001d
 			public const int SurveyLayout = 2130903069;
+			
+			// aapt resource value: 0x7f030030
+			public const int TestScoreHistoryCustomListLayout = 2130903088;
 			
 			// aapt resource value: 0x7f03001e
 			public const int TestScoresLayout = 2130903070;

@@ -103,7 +103,7 @@ namespace DordeVan
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     //////توليد كد جديد
-                    ClientsCode cls = new ClientsCode(GetString(Resource.String.ClientCode));
+                    ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
                     // One GUID per process identifies the basket for every add, count and delete.
                     // The first add creates it and later screens reuse it, so it must not be reset
                     // here.
@@ -147,7 +147,7 @@ namespace DordeVan
             {
                 List<StoreGetBasketViewModel> BasketCountList = new List<StoreGetBasketViewModel>();
                 string zero = "0";
-                ClientsCode cls = new ClientsCode(GetString(Resource.String.ClientCode));
+                ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
                 string result = "";
                 // Before any item is added, GUID is still null here.
                 if (cls.GetBasket

@@ -1,9 +1,7 @@
 using System;
 
 using Android.Content;
-using Android.Content.PM;
 using Android.App;
-using Android.Graphics.Drawables;
 using Android.Graphics;
 using Android.OS;
 using System.Collections.Generic;
@@ -76,7 +74,7 @@ namespace DordeVan
     public class ServicesGroupActivity : Activity
     {
         LinearLayout llPreviousIcon_Services;
-        public List<GetSpecialServiceViewModel> ServicesGroup = new List<GetSpecialServiceViewModel>();
+        public List<GetSpecialServiceViewModel> ServicesGroup;
 
         public string result = "";
 
@@ -117,8 +115,7 @@ namespace DordeVan
 
         if (result3)
         {
-            // Parsed only when the call reports success; otherwise ServicesGroup keeps its
-            // starting empty list.
+            // Parsed only when the call reports success; otherwise ServicesGroup stays null.
             ServicesGroup = JsonConvert.DeserializeObject<List<GetSpecialServiceViewModel>>(result);
         }
 
@@ -128,9 +125,7 @@ namespace DordeVan
         // We are on the UI thread here
         Progress.Cancel();
 
-        // The list starts empty, not null, so this branch is taken even after a failed call unless
-        // deserialization returns null; the "login" and "no data" cases below are reached only in
-        // that case.
+        // ServicesGroup is null after a failed call, so the "login" and "no data" cases below run.
         if (ServicesGroup != null)
         {
             // The adapter holds the same list instance, so replacing ServicesGroup later does not

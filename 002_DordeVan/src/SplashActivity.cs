@@ -3,7 +3,6 @@ using System;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Support.V7.App;
 using Android.Runtime;
 using Android.Widget;
 using Android.Views;
@@ -97,7 +96,7 @@ namespace DordeVan
                 Task.Factory.StartNew(() =>
                 {
 
-                    ClientsCode client = new ClientsCode(GetString(Resource.String.ProtalName));
+                    ClientsCode client = new ClientsCode(GetString(Resource.String.PortalName));
 
                     bool login = client.CheckLogin(etUsername.Text.ToString(), etPassword.Text.ToString(), out strLoginResult,out Refresh_TokenOld);
                     Refresh_TokenNew = Refresh_TokenOld;
@@ -128,7 +127,7 @@ namespace DordeVan
                             StudentInformationArray[5] = StudentInformation.PicLogo;
 
                             BroadcastInitialize broadciast = new BroadcastInitialize();
-                            broadciast.ProtalName = GetString(Resource.String.ProtalName);
+                            broadciast.ProtalName = GetString(Resource.String.PortalName);
                             broadciast.UserId = StudentInformation.UserId;
                             string lastmessage = JsonConvert.SerializeObject(broadciast);
 
@@ -191,7 +190,7 @@ namespace DordeVan
             Task.Factory.StartNew(() =>
             {
 
-                ClientsCode client = new ClientsCode(GetString(Resource.String.ProtalName));
+                ClientsCode client = new ClientsCode(GetString(Resource.String.PortalName));
 
                 bool login = client.CheckLogin(strUsername, strPassword, out strLoginResult, out Refresh_TokenOld);
                 Refresh_TokenNew = Refresh_TokenOld;
@@ -224,7 +223,7 @@ namespace DordeVan
                         StudentInformationArray[5] = StudentInformation.PicLogo;
 
                         BroadcastInitialize broadciast = new BroadcastInitialize();
-                        broadciast.ProtalName = GetString(Resource.String.ProtalName);
+                        broadciast.ProtalName = GetString(Resource.String.PortalName);
                         broadciast.UserId = StudentInformation.UserId;
                         string lastmessage = JsonConvert.SerializeObject(broadciast);
 

@@ -2,13 +2,11 @@ using System;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Support.V7.App;
 using Android.Runtime;
 using Android.Widget;
 using Android.Views;
 using Android.Graphics;
 using CodeClient;
-using Android.Support.V4.Widget;
 using DomainClasses;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -46,7 +44,7 @@ namespace DordeVan
                 Task.Factory.StartNew(() =>
                 {
 
-                    ClientsCode client = new ClientsCode(GetString(Resource.String.ProtalName));
+                    ClientsCode client = new ClientsCode(GetString(Resource.String.PortalName));
 
                     if (client.GetGradeByStudent(SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
                     {
