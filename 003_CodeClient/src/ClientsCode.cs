@@ -959,6 +959,10 @@ namespace CodeClient
                         return true;
                     return false;
                 }
+                catch
+                {
+                    return false;
+                }
                 finally
                 {
                     if (request != null) request.Dispose();

@@ -106,6 +106,7 @@ namespace DordeVan.Tests
             phone.StopPortal();
             Assert.False(c.CheckLogin("sara", "sara5678", out r, out _));
             Assert.Equal("error", r);
+            Assert.False(c.Logout());
         }
     }
 }
