@@ -199,9 +199,16 @@ namespace DordeVan
                     // We are on the UI thread here
                     Progress.Cancel();
 
-                    // Any reply other than "no data", including an error or a "login" reply, is
+                    // A "login" reply returns to the splash screen; any other reply than "no data" is
                     // passed as is to the product screen.
-                    if (result2 != "no data")
+                    if (result2 == "login")
+                    {
+                        Intent open = new Intent(this, typeof(SplashActivity));
+                        open.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
+                        this.StartActivity(open);
+                        Finish();
+                    }
+                    else if (result2 != "no data")
                     {
                         Intent open3 = new Intent(this, typeof(ServiceInGroupActivity));
                         open3.PutExtra("ServiceInGroup", result2);

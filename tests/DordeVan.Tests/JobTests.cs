@@ -264,9 +264,10 @@ namespace DordeVan.Tests
             phone.Store.AccessTokenSeconds = 1;
             Thread.Sleep(1500);
             Assert.Contains("tvMessageHistory_Title TextView \"یادآوری قسط\"", phone.Do("click llMessages"));
+            phone.Do("back", "click llServices");
             phone.StopPortal();
             phone.StartPortal();
-            Assert.Contains("== SplashActivity ==", phone.Do("back", "click llInstallment"));
+            Assert.Contains("== SplashActivity ==", phone.Do("item lvServiceHistory 0"));
         }
 
         [Fact]
