@@ -40,7 +40,8 @@ namespace CodeClient
                     request.Content = new FormUrlEncodedContent(new Dictionary<string, string>
                     {
                          { "grant_type", "refresh_token" },
-                         { "refresh_token", Refresh_Token },
+                         // A client with no session yet in this process starts from the caller's token.
+                         { "refresh_token", Refresh_Token != "" ? Refresh_Token : refresh },
                      });
                     HttpResponseMessage response = _httpclient.SendAsync(request).Result;
                     if (response.StatusCode == HttpStatusCode.OK)
@@ -50,6 +51,8 @@ namespace CodeClient
                         Access_Token = jsondata["access_token"].Value<string>();
                         Refresh_Token = jsondata["refresh_token"].Value<string>();
                         refreshnew = Refresh_Token;
+                        if (UserId <= 0)
+                            GetUserId(out UserId, out _);
                         result = true;
                     }
                     else
@@ -97,7 +100,7 @@ namespace CodeClient
         private bool StatusCode(HttpStatusCode _status, string param, out string result)
         {
             result = string.Empty;
-            bool resut = true;
+            bool resut = false;
             try
             {
                 switch (_status)
@@ -867,8 +870,7 @@ namespace CodeClient
                         return false;
                     }
                 }
-                else
-                    ip = AppCode.Authenticating.EncryptDES(UserId.ToString());
+                ip = AppCode.Authenticating.EncryptDES(UserId.ToString());
 
                 var response = GetRequest("/api/basa/v2/ListActivePoll?ip=" + ip);
                 if (StatusCode(response.StatusCode, response.Content.ReadAsStringAsync().Result, out result))
@@ -987,8 +989,7 @@ namespace CodeClient
                         return false;
                     }
                 }
-                else
-                    obj.UserId = UserId;
+                obj.UserId = UserId;
                 while (true)
                 {
                     _httpclient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Access_Token);

@@ -80,7 +80,7 @@ namespace DordeVan.Tests
         }
 
         [Fact]
-        public void ClientsCode_reads_404_as_no_data_refreshes_on_401_and_asks_for_login_when_it_cannot()
+        public void ClientsCode_reads_404_as_no_data_and_500_as_failure_refreshes_on_401_and_asks_for_login_when_it_cannot()
         {
             using var phone = new Phone();
             var c = new ClientsCode(PortalName);
@@ -89,6 +89,14 @@ namespace DordeVan.Tests
             Assert.False(c.CheckLogin("sara", "wrong", out r, out _));
             Assert.Equal("invalid_grant", r);
             Assert.True(c.CheckLogin("sara", "sara5678", out _, out var rf));
+            phone.Restart();
+            Assert.True(new ClientsCode(PortalName).GetGradeByStudent(rf, out r, out rf), r);
+            Assert.All(JsonConvert.DeserializeObject<List<GradeGetByStudentViewModel>>(r), g => Assert.Equal(21230, g.StudentID));
+            var failing = Microsoft.AspNetCore.Builder.WebApplication.Create(new[] { "--urls", "http://localhost:5081" });
+            Microsoft.AspNetCore.Builder.RunExtensions.Run(failing, x => { x.Response.StatusCode = 500; return Task.CompletedTask; });
+            failing.StartAsync().Wait();
+            Assert.False(new ClientsCode("http://localhost:5081").GetGradeByStudent(rf, out r, out _));
+            failing.StopAsync().Wait();
             Assert.False(c.GetRollCallForEachStudent(16, rf, out r, out _));
             Assert.Equal("no data", r);
             Assert.False(c.SendBeforePaymentCareer("", rf, out var s, out var f, out _));
