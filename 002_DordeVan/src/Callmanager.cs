@@ -68,9 +68,6 @@ namespace DordeVan
                         // word ("login" or "no data") when no list is parsed, so it must stay
                         // unparsed in that case.
                         getall = JsonConvert.DeserializeObject<List<GetAllContactUsViewModel>>(f);
-                        // Stacking from the bottom keeps the newest messages in view, as in a chat
-                        // history.
-                        lvMessageHistory.StackFromBottom = true;
                     }
                 }).ContinueWith(task =>
                 {
@@ -79,6 +76,9 @@ namespace DordeVan
                     // the status check instead of throwing on a null list.
                     if (getall.Count > 0)
                     {
+                        // Stacking from the bottom keeps the newest messages in view, as in a chat
+                        // history.
+                        lvMessageHistory.StackFromBottom = true;
                         lvMessageHistory.Adapter = new ContactManagementAdapter(this, getall);
                     }
                     else
@@ -113,8 +113,8 @@ namespace DordeVan
         }
 
         /// <summary>
-        /// Sends the typed text as a new message and then reloads the whole history; both calls run
-        /// on the UI thread here, not in a background task.
+        /// Sends the typed text as a new message and then reloads the whole history, each on a
+        /// worker thread; a message that was not sent stays in the text box.
         /// </summary>
         private void BtnSendMessage_Click(object sender, EventArgs e)
         {
@@ -137,42 +137,60 @@ namespace DordeVan
                     ContactUsViewModel cvm = new ContactUsViewModel();
                     cvm.Subject = " نرم افزار موبایل نمونه همراه ";
                     cvm.Text = txtMultiContextMessage.Text;
-                    // The reply to the send lands in f, while the reload below uses f1, so the two
-                    // results are kept apart.
-                    cc.SendContactUs(cvm, SplashActivity.Refresh_TokenOld, out f, out SplashActivity.Refresh_TokenNew);
-                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-
-                    txtMultiContextMessage.Text = "";
-
-                    //hide keybuard
-                    Android.Views.InputMethods.InputMethodManager imm = (Android.Views.InputMethods.InputMethodManager)GetSystemService(InputMethodService);
-                    // CurrentFocus is used for the window token, so this step depends on a view
-                    // still having focus after the text box is cleared.
-                    imm.HideSoftInputFromWindow(CurrentFocus.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.NotAlways);
-                    if (!CheckNetwork.CheckNetworkConnection())
+                    bool sent = false;
+                    Progress = ProgressDialog.Show(this, "ارتباط با مدیریت", "در حال ارسال پیام، لطفا کمی صبر کنید...");
+                    System.Threading.Tasks.Task.Factory.StartNew(() =>
                     {
-                        AlertDialog.Builder builder = new AlertDialog.Builder(this);
-                        builder.SetTitle("خطا در اتصال به اینترنت");
-                        builder.SetMessage("لطقاً تنظیمات مربوط به شبکه خود را مجدداً بررسی نمایید.");
-                        builder.Show();
-                    }
-                    else
+                        // The reply to the send lands in f, while the reload below uses f1, so the two
+                        // results are kept apart.
+                        sent = cc.SendContactUs(cvm, SplashActivity.Refresh_TokenOld, out f, out SplashActivity.Refresh_TokenNew);
+                        SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                    }).ContinueWith(task =>
                     {
-                        ClientsCode cl = new ClientsCode(GetString(Resource.String.PortalName));
-                        if (cc.GetAllContactUs(SplashActivity.Refresh_TokenOld, out f1, out SplashActivity.Refresh_TokenNew))
+                        Progress.Cancel();
+                        if (!sent)
                         {
-                            SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                            getall = JsonConvert.DeserializeObject<List<GetAllContactUsViewModel>>(f1);
+                            new AlertDialog.Builder(this).SetTitle("اخطار").SetMessage("پیام شما ارسال نشد. لطفاً دوباره تلاش کنید.").Show();
+                            return;
                         }
+                        txtMultiContextMessage.Text = "";
 
-                        // If the reload fails, getall keeps the list from the last load, and the
-                        // adapter is rebuilt from that older list.
-                        if (getall.Count > 0)
+                        //hide keybuard
+                        Android.Views.InputMethods.InputMethodManager imm = (Android.Views.InputMethods.InputMethodManager)GetSystemService(InputMethodService);
+                        // CurrentFocus is used for the window token, so this step depends on a view
+                        // still having focus after the text box is cleared.
+                        imm.HideSoftInputFromWindow(CurrentFocus.WindowToken, Android.Views.InputMethods.HideSoftInputFlags.NotAlways);
+                        if (!CheckNetwork.CheckNetworkConnection())
                         {
-                            lvMessageHistory.Adapter = new ContactManagementAdapter(this, getall);
-
+                            AlertDialog.Builder builder = new AlertDialog.Builder(this);
+                            builder.SetTitle("خطا در اتصال به اینترنت");
+                            builder.SetMessage("لطقاً تنظیمات مربوط به شبکه خود را مجدداً بررسی نمایید.");
+                            builder.Show();
                         }
-                    }
+                        else
+                        {
+                            ClientsCode cl = new ClientsCode(GetString(Resource.String.PortalName));
+                            Progress = ProgressDialog.Show(this, "ارتباط با مدیریت", "در حال بارگیری رکوردهای ارتباط با مدیریت، لطفا کمی صبر کنید...");
+                            System.Threading.Tasks.Task.Factory.StartNew(() =>
+                            {
+                                if (cc.GetAllContactUs(SplashActivity.Refresh_TokenOld, out f1, out SplashActivity.Refresh_TokenNew))
+                                {
+                                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                                    getall = JsonConvert.DeserializeObject<List<GetAllContactUsViewModel>>(f1);
+                                }
+                            }).ContinueWith(reloaded =>
+                            {
+                                Progress.Cancel();
+                                // If the reload fails, getall keeps the list from the last load, and the
+                                // adapter is rebuilt from that older list.
+                                if (getall.Count > 0)
+                                {
+                                    lvMessageHistory.Adapter = new ContactManagementAdapter(this, getall);
+
+                                }
+                            }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
+                        }
+                    }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                 }
                 else
                 {
@@ -392,7 +410,7 @@ namespace DordeVan
             base.OnCreateView(inflater, container, savedInstanceState);
 
             var view = inflater.Inflate(Resource.Layout.DialogServiceGroup, container, false);
-            lvDialogServiceGroup = view.FindViewById<ListView>(Resource.Layout.DialogServiceGroup);
+            lvDialogServiceGroup = view.FindViewById<ListView>(Resource.Id.lvDialogServiceGroup);
             btnDialogExit = view.FindViewById<Button>(Resource.Id.btnDialogServiceGroupExit);
             btnDialogExit.Click += BtnDialogExit_Click;
             return view;
@@ -426,16 +444,25 @@ namespace DordeVan
         public string IInput = "";
         public string[] DetailsInformation = new string[5];
         /// <summary>
+        /// Used when the system recreates the dialog; the details come back from its arguments.
+        /// </summary>
+        public DialogTestScoreDetais()
+        {
+        }
+        /// <summary>
         /// The array is read by index 0 to 4 in OnCreateView, so it must hold at least five items
         /// in the order type, hour, date, score, title.
         /// </summary>
         public DialogTestScoreDetais(string[] Information)
         {
             DetailsInformation = Information;
+            Arguments = new Bundle();
+            Arguments.PutStringArray("DetailsInformation", Information);
         }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
+            DetailsInformation = Arguments.GetStringArray("DetailsInformation");
 
             var view = inflater.Inflate(Resource.Layout.MyPersonalityTestExamResultScoreHistoryDialog, container, false);
 
@@ -517,10 +544,9 @@ namespace DordeVan
             // The row number shown starts at 1, taken from the position and not from any id.
             view.FindViewById<TextView>(Resource.Id.TxtFactorNumber).Text = (position + 1).ToString();
             view.FindViewById<TextView>(Resource.Id.TxtFactorServiceName).Text = "  " + item.Name;
-            // The displayed price is tuition minus discount, worked as int, so a tuition of
-            // 2000000.0000 with a discount of 500000.0000 shows "1,500,000 ریال"; values that
-            // don't fit in an int make the parse throw.
-            int price = int.Parse(item.Tuition.ToString().Replace(".0000", "")) - int.Parse(item.DisCount.ToString().Replace(".0000", ""));
+            // The displayed price is tuition minus discount, so a tuition of 2000000.0000 with a
+            // discount of 500000.0000 shows "1,500,000 ریال".
+            decimal price = decimal.Parse(item.Tuition.ToString().Replace(".0000", "")) - decimal.Parse(item.DisCount.ToString().Replace(".0000", ""));
             view.FindViewById<TextView>(Resource.Id.TxtFactorPrice).Text = price.ToString("#,0 ریال");
             return view;
 

@@ -85,6 +85,9 @@ namespace DordeVan
                     alert.SetMessage("دوره ای جهت ثبت نام لحاظ نگردیده است.");
                     alert.Show();
                 }
+                // A fault in the task, or a failed request, is reported as an error.
+                else if (task.IsFaulted || result == "error")
+                    new AlertDialog.Builder(this).SetTitle("اخطار").SetMessage("خطا در ارتباط با سرور. لطفاً دوباره تلاش کنید.").Show();
 
             }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
 
@@ -98,8 +101,8 @@ namespace DordeVan
         }
 
         /// <summary>
-        /// Sends the courses the adapter has collected in CRIDS and opens the invoice with the
-        /// returned invoice and summary JSON.
+        /// Sends the courses the adapter has collected in CRIDS on a worker thread and opens the
+        /// invoice with the returned invoice and summary JSON.
         /// </summary>
         void BtnCourseRegisteration_Click(object sender, EventArgs e)
         {
@@ -117,32 +120,41 @@ namespace DordeVan
             #endregion
             ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
             Intent i;
-            // On success, s receives the summary and f the invoice. On failure, f carries the
-            // status string checked below.
-            if (cls.SendBeforePaymentCareer(CourseRegisterationAdapter.CRIDS, SplashActivity.Refresh_TokenOld, out s, out f, out SplashActivity.Refresh_TokenNew))
+            bool registered = false;
+            Progress = ProgressDialog.Show(this, "ثبت نام دوره", "در حال ثبت نام دوره ها. لطفا کمی صبر کنید...");
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                i = new Intent(this, typeof(FactorActivity));
-                // FactorActivity expects both extras. No "Source" extra is sent, so it treats this
-                // as a course invoice.
-                i.PutExtra("Factor", f);
-                i.PutExtra("Summary", s);
-                StartActivity(i);
-            }
-            else
+                // On success, s receives the summary and f the invoice. On failure, f carries the
+                // status string checked below.
+                registered = cls.SendBeforePaymentCareer(CourseRegisterationAdapter.CRIDS, SplashActivity.Refresh_TokenOld, out s, out f, out SplashActivity.Refresh_TokenNew);
+            }).ContinueWith(task =>
             {
-                // Only "login" is handled. Any other failure leaves the user on this screen
-                // without a message.
-                switch (f)
+                Progress.Cancel();
+                if (registered)
                 {
-                    case "login":
-                        Intent intent = new Intent(this, typeof(SplashActivity));
-                        intent.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
-                        StartActivity(intent);
-                        Finish();
-                        break;
+                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                    i = new Intent(this, typeof(FactorActivity));
+                    // FactorActivity expects both extras. No "Source" extra is sent, so it treats this
+                    // as a course invoice.
+                    i.PutExtra("Factor", f);
+                    i.PutExtra("Summary", s);
+                    StartActivity(i);
                 }
-            }
+                else
+                {
+                    // Only "login" is handled. Any other failure leaves the user on this screen
+                    // without a message.
+                    switch (f)
+                    {
+                        case "login":
+                            Intent intent = new Intent(this, typeof(SplashActivity));
+                            intent.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
+                            StartActivity(intent);
+                            Finish();
+                            break;
+                    }
+                }
+            }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
         public string s;
         public string f;

@@ -127,30 +127,39 @@ namespace DordeVan
             // Must be the same GUID used when items were added, or the server matches a different
             // basket.
             delete.Guid = ServiceInGroupActivity.GUID;
+            bool deleted = false;
+            ProgressDialog progress = ProgressDialog.Show(this, "فاکتور خرید", "در حال حذف سبد خرید، لطفا کمی صبر کنید...");
             #region
-            if (cls.SendAllDeleteBasket
-                (delete, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                Intent intent = new Intent(this, typeof(MainActivity));
-                intent.SetFlags(ActivityFlags.ClearTop);
-                intent.SetFlags(ActivityFlags.ClearTop);
-                intent.SetFlags(ActivityFlags.ClearTop);
-                StartActivity(intent);
-                Finish();
-            }
-            else
+                deleted = cls.SendAllDeleteBasket
+                    (delete, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew);
+            }).ContinueWith(task =>
             {
-                switch (result)
+                progress.Cancel();
+                if (deleted)
                 {
-                    case "login":
-                        Intent i = new Intent(this, typeof(SplashActivity));
-                        i.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
-                        StartActivity(i);
-                        Finish();
-                        break;
+                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                    Intent intent = new Intent(this, typeof(MainActivity));
+                    intent.SetFlags(ActivityFlags.ClearTop);
+                    intent.SetFlags(ActivityFlags.ClearTop);
+                    intent.SetFlags(ActivityFlags.ClearTop);
+                    StartActivity(intent);
+                    Finish();
                 }
-            }
+                else
+                {
+                    switch (result)
+                    {
+                        case "login":
+                            Intent i = new Intent(this, typeof(SplashActivity));
+                            i.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
+                            StartActivity(i);
+                            Finish();
+                            break;
+                    }
+                }
+            }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
             #endregion
         }
         /// <summary>
@@ -182,72 +191,83 @@ namespace DordeVan
                 ids = ids + item.Ids + ",";
             }
             Intent i = new Intent(this, typeof(PayFeesActivity));
-            if (ServicePage)
+            bool paid = false;
+            ProgressDialog progress = ProgressDialog.Show(this, "پرداخت", "در حال اتصال به درگاه پرداخت، لطفا کمی صبر کنید...");
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                if (cls.SendFinalPaymentSpecialService
-                        (ids, TotalPrice, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
+                if (ServicePage)
+                    paid = cls.SendFinalPaymentSpecialService
+                        (ids, TotalPrice, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew);
+                else
+                    paid = cls.SendFinalPaymentCareer
+                        (ids, TotalPrice, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew);
+            }).ContinueWith(task =>
+            {
+                progress.Cancel();
+                if (ServicePage)
                 {
-                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                    // On success, result holds the payment URL rather than a status string.
-                    i.PutExtra("URL", result);
-                    // FactorType tells PayFeesActivity which flow the payment came from.
-                    i.PutExtra("FactorType", "FromService");
-                    StartActivity(i);
+                    if (paid)
+                    {
+                        SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                        // On success, result holds the payment URL rather than a status string.
+                        i.PutExtra("URL", result);
+                        // FactorType tells PayFeesActivity which flow the payment came from.
+                        i.PutExtra("FactorType", "FromService");
+                        StartActivity(i);
+                    }
+                    else
+                    {
+                        switch (result)
+                        {
+                            case "login":
+                                Intent intent = new Intent(this, typeof(SplashActivity));
+                                intent.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
+                                StartActivity(intent);
+                                Finish();
+                                break;
+                            // Restores the normal button color so the user can try again.
+                            case "no data":
+                                Color cd = new Color(94, 177, 255, 255);
+                                btnFinalPayment.SetBackgroundColor(cd);
+
+                                var alert = new AlertDialog.Builder(this);
+                                alert.SetMessage("مشکل در پرداخت.");
+                                alert.Show();
+                                break;
+                        }
+                    }
                 }
                 else
                 {
-                    switch (result)
+                    if (paid)
                     {
-                        case "login":
-                            Intent intent = new Intent(this, typeof(SplashActivity));
-                            intent.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
-                            StartActivity(intent);
-                            Finish();
-                            break;
-                        // Restores the normal button color so the user can try again.
-                        case "no data":
-                            Color cd = new Color(94, 177, 255, 255);
-                            btnFinalPayment.SetBackgroundColor(cd);
+                        SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                        i.PutExtra("URL", result);
+                        i.PutExtra("FactorType", "FromCourse");
+                        StartActivity(i);
+                    }
+                    else
+                    {
+                        switch (result)
+                        {
+                            case "login":
+                                Intent intent = new Intent(this, typeof(SplashActivity));
+                                intent.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
+                                StartActivity(intent);
+                                Finish();
+                                break;
+                            case "no data":
+                                Color cd = new Color(94, 177, 255, 255);
+                                btnFinalPayment.SetBackgroundColor(cd);
 
-                            var alert = new AlertDialog.Builder(this);
-                            alert.SetMessage("مشکل در پرداخت.");
-                            alert.Show();
-                            break;
+                                var alert = new AlertDialog.Builder(this);
+                                alert.SetMessage("مشکل در پرداخت.");
+                                alert.Show();
+                                break;
+                        }
                     }
                 }
-            }
-            else
-            {
-                if (cls.SendFinalPaymentCareer
-                        (ids, TotalPrice, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
-                {
-                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                    i.PutExtra("URL", result);
-                    i.PutExtra("FactorType", "FromCourse");
-                    StartActivity(i);
-                }
-                else
-                {
-                    switch (result)
-                    {
-                        case "login":
-                            Intent intent = new Intent(this, typeof(SplashActivity));
-                            intent.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
-                            StartActivity(intent);
-                            Finish();
-                            break;
-                        case "no data":
-                            Color cd = new Color(94, 177, 255, 255);
-                            btnFinalPayment.SetBackgroundColor(cd);
-
-                            var alert = new AlertDialog.Builder(this);
-                            alert.SetMessage("مشکل در پرداخت.");
-                            alert.Show();
-                            break;
-                    }
-                }
-            }
-
+            }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>

@@ -123,7 +123,8 @@ namespace DordeVan
             }
             else
             {
-                switch (result)
+                // A fault in the task, or a failed request, is reported as an error.
+                switch (task.IsFaulted ? "error" : result)
                 {
                     case "login":
                         Intent intent = new Intent(this, typeof(SplashActivity));
@@ -135,6 +136,9 @@ namespace DordeVan
                         AlertDialog.Builder builder = new AlertDialog.Builder(this);
                         builder.SetMessage("برای شما تا کنون پیامی ثبت نشده است.");
                         builder.Show();
+                        break;
+                    case "error":
+                        new AlertDialog.Builder(this).SetTitle("اخطار").SetMessage("خطا در ارتباط با سرور. لطفاً دوباره تلاش کنید.").Show();
                         break;
                     default:
                         break;

@@ -57,7 +57,7 @@ namespace DordeVan
                 lvServiceInGroupHistory.Adapter = new ServiceInGroupAdapter(this, SetviceInGroupList);
                 #endregion
             }
-            // The count is fetched on the UI thread before the handlers are attached.
+            // The count is fetched on a worker thread; the handlers are attached meanwhile.
             ProductCount();
             #region
             lvServiceInGroupHistory.ItemClick += LvServiceInGroupHistory_ItemClick;
@@ -79,7 +79,7 @@ namespace DordeVan
         }
         /// <summary>
         /// Adds the tapped service to the basket with quantity "1" on a worker thread, then
-        /// refreshes the count on the UI thread.
+        /// reports a failed add and refreshes the count.
         /// </summary>
         void LvServiceInGroupHistory_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
@@ -100,6 +100,8 @@ namespace DordeVan
             {
                 //////Holding By Progress
                 Progress = ProgressDialog.Show(this, "سبد خرید", "در حال بارگیری ذخیره سازی سبد خرید، لطفا کمی صبر کنید...");
+                bool saved = false;
+                string RefreshToken = "";
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     //////توليد كد جديد
@@ -111,17 +113,19 @@ namespace DordeVan
                     {
                         GUID = Guid.NewGuid().ToString("D");
                     }
-                    string RefreshToken = "";
 
                     // The service returns a new refresh token through an out parameter. The old
                     // one is replaced so the next call sends the current token.
-                    cls.SendSaveBasket(GUID, storeget.SpecialServiceID.ToString(), "1", SplashActivity.Refresh_TokenOld, out RefreshToken, out SplashActivity.Refresh_TokenNew);
+                    saved = cls.SendSaveBasket(GUID, storeget.SpecialServiceID.ToString(), "1", SplashActivity.Refresh_TokenOld, out RefreshToken, out SplashActivity.Refresh_TokenNew);
                     SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
 
 
                 }).ContinueWith(task =>
                 {
                     Progress.Cancel();
+                    // A "login" reply is handled by ProductCount, which returns to the splash.
+                    if (task.IsFaulted || !saved && RefreshToken != "login")
+                        new AlertDialog.Builder(this).SetTitle("اخطار").SetMessage("خطا در ارتباط با سرور. لطفاً دوباره تلاش کنید.").Show();
                     ProductCount();
 
                 }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
@@ -130,7 +134,7 @@ namespace DordeVan
 
         }
         /// <summary>
-        /// Fetches the basket for GUID on the UI thread and shows its item count. On failure the
+        /// Fetches the basket for GUID on a worker thread and shows its item count. On failure the
         /// count is shown as 0 and the basket button is disabled.
         /// </summary>
         public void ProductCount()
@@ -149,39 +153,48 @@ namespace DordeVan
                 string zero = "0";
                 ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
                 string result = "";
-                // Before any item is added, GUID is still null here.
-                if (cls.GetBasket
-                    (GUID, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
+                bool found = false;
+                ProgressDialog progress = ProgressDialog.Show(this, "سبد خرید", "در حال بارگیری سبد خرید، لطفا کمی صبر کنید...");
+                System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                    btnShowBasket.Enabled = true;
-                    #region
-                    BasketCountList = JsonConvert.DeserializeObject
-                    <List<StoreGetBasketViewModel>>
-                        (result);
-                    txtBasketCount.Text = BasketCountList.Count.ToString();
-                    Color c = new Color(94, 206, 255, 255);
-                    btnShowBasket.SetBackgroundColor(c);
-                    #endregion
-                }
-                else
+                    // Before any item is added, GUID is still null here.
+                    found = cls.GetBasket
+                        (GUID, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew);
+                }).ContinueWith(task =>
                 {
-
-                    txtBasketCount.Text = zero;
-                    Color c = new Color(192, 192, 192, 255);
-                    btnShowBasket.SetBackgroundColor(c);
-                    btnShowBasket.Enabled = false;
-                    // "login" means the session is no longer valid. The task is cleared and the
-                    // app restarts at SplashActivity.
-                    if (result == "login")
+                    progress.Cancel();
+                    if (found)
                     {
-                        Intent i = new Intent(this, typeof(SplashActivity));
-                        i.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
-                        StartActivity(i);
-                        Finish();
+                        SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                        btnShowBasket.Enabled = true;
+                        #region
+                        BasketCountList = JsonConvert.DeserializeObject
+                        <List<StoreGetBasketViewModel>>
+                            (result);
+                        txtBasketCount.Text = BasketCountList.Count.ToString();
+                        Color c = new Color(94, 206, 255, 255);
+                        btnShowBasket.SetBackgroundColor(c);
+                        #endregion
                     }
+                    else
+                    {
 
-                }
+                        txtBasketCount.Text = zero;
+                        Color c = new Color(192, 192, 192, 255);
+                        btnShowBasket.SetBackgroundColor(c);
+                        btnShowBasket.Enabled = false;
+                        // "login" means the session is no longer valid. The task is cleared and the
+                        // app restarts at SplashActivity.
+                        if (result == "login")
+                        {
+                            Intent i = new Intent(this, typeof(SplashActivity));
+                            i.SetFlags(ActivityFlags.ClearTop | ActivityFlags.NewTask);
+                            StartActivity(i);
+                            Finish();
+                        }
+
+                    }
+                }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
 
             }
         }

@@ -16,7 +16,7 @@ namespace DordeVan
 {
     class ServiceGroupAdapter : BaseAdapter<GetSpecialServiceViewModel>
     {
-        public static View view;
+        public View view;
         private Activity _context;
         private List<GetSpecialServiceViewModel> _list;
         public ServiceGroupAdapter(Activity context, List<GetSpecialServiceViewModel> list)
@@ -41,8 +41,8 @@ namespace DordeVan
         }
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            // The adapter keeps the last row in a static field, so it holds a reference to a view
-            // (and its activity) after the screen closes.
+            // The adapter keeps the last row in its own field, which goes with the list and its
+            // activity when the screen closes.
             view = convertView;
 
             if (view == null)
@@ -180,6 +180,7 @@ namespace DordeVan
                 string ID = ServicesGroup[e.Position].ID;
 
                 string result2 = "";
+                bool found = false;
                 Progress = ProgressDialog.Show(this, "محصولات", "در حال بارگیری محصولات، لطفا کمی صبر کنید...");
 
                 Task.Factory.StartNew(() =>
@@ -187,9 +188,8 @@ namespace DordeVan
 
                     ClientsCode service = new ClientsCode(GetString(Resource.String.PortalName));
 
-                    // The boolean result is ignored; only the text in result2 decides what happens
-                    // next.
-                    service.GetByServiceId(ID.ToString(), SplashActivity.Refresh_TokenOld, out result2, out SplashActivity.Refresh_TokenNew);
+                    // On success result2 holds the products; otherwise it holds a status word.
+                    found = service.GetByServiceId(ID.ToString(), SplashActivity.Refresh_TokenOld, out result2, out SplashActivity.Refresh_TokenNew);
 
                     SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
 
@@ -199,8 +199,8 @@ namespace DordeVan
                     // We are on the UI thread here
                     Progress.Cancel();
 
-                    // A "login" reply returns to the splash screen; any other reply than "no data" is
-                    // passed as is to the product screen.
+                    // A "login" reply returns to the splash screen; only the products are passed to
+                    // the product screen.
                     if (result2 == "login")
                     {
                         Intent open = new Intent(this, typeof(SplashActivity));
@@ -208,19 +208,21 @@ namespace DordeVan
                         this.StartActivity(open);
                         Finish();
                     }
-                    else if (result2 != "no data")
+                    else if (found)
                     {
                         Intent open3 = new Intent(this, typeof(ServiceInGroupActivity));
                         open3.PutExtra("ServiceInGroup", result2);
                         this.StartActivity(open3);
                     }
-                    else
+                    else if (result2 == "no data")
                     {
                         AlertDialog.Builder builder = new AlertDialog.Builder(this);
                         builder.SetTitle("اخطار");
                         builder.SetMessage("برای این گروه خدماتی محصولی وجود ندارد.");
                         builder.Show();
                     }
+                    else
+                        new AlertDialog.Builder(this).SetTitle("اخطار").SetMessage("خطا در ارتباط با سرور. لطفاً دوباره تلاش کنید.").Show();
 
                 }, TaskScheduler.FromCurrentSynchronizationContext());
 

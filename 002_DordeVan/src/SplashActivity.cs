@@ -145,7 +145,8 @@ namespace DordeVan
                 }).ContinueWith(task =>
                 {
                     Progress.Cancel();
-                    switch (strLoginResult)
+                    // A fault in the task is shown as a failed login.
+                    switch (task.IsFaulted ? "error" : strLoginResult)
                     {
                         case "invalid_grant":
                             Progress.Cancel();
@@ -239,7 +240,7 @@ namespace DordeVan
             }).ContinueWith(task =>
             {
                 Progress.Cancel();
-                switch (strLoginResult)
+                switch (task.IsFaulted ? "error" : strLoginResult)
                 {
                     case "invalid_grant":
                         Progress.Cancel();

@@ -43,98 +43,113 @@ namespace DordeVan
             btnVote = FindViewById<Button>(Resource.Id.btn_vote);
             WifiManager wifiManager = (WifiManager)GetSystemService(Context.WifiService);
             int ipAddress = wifiManager.ConnectionInfo.IpAddress;
-            string strJson;
+            string strJson = "";
             string Ip = Android.Text.Format.Formatter.FormatIpAddress(ipAddress);
             Pie = FindViewById<CrossPie>(Resource.Id.Chart);
             Pie.Visibility = ViewStates.Gone;
             llPieChart = FindViewById<LinearLayout>(Resource.Id.ll_skip_survey_result);
             llPreviousIcon_Survey = FindViewById<LinearLayout>(Resource.Id.ll_previous_icon_survey);
 
-            if (c.GetListActivePoll(SplashActivity.Refresh_TokenOld, Ip, out strJson, out SplashActivity.Refresh_TokenNew))
+            // The poll and its results are fetched on a worker thread and shown on the UI thread.
+            bool active = false, voted = false;
+            ProgressDialog progress = ProgressDialog.Show(this, "نظرسنجی", "در حال بارگیری نظرسنجی، لطفا کمی صبر کنید...");
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                model = JsonConvert.DeserializeObject<ListActivePollViewModel>(strJson);
-
-                txtQuestion.Text = model.QuestionText;
-                btnVote.Visibility = ViewStates.Visible;
-                if (model.IsAnswered)
+                active = c.GetListActivePoll(SplashActivity.Refresh_TokenOld, Ip, out strJson, out SplashActivity.Refresh_TokenNew);
+                if (active)
                 {
-                    c.GetListVoteResult(SplashActivity.Refresh_TokenOld, out strJson, out SplashActivity.Refresh_TokenNew);
-
-
-                    foreach (KeyValuePair<string, string> item in model.Answers)
+                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                    model = JsonConvert.DeserializeObject<ListActivePollViewModel>(strJson);
+                    voted = c.GetListVoteResult(SplashActivity.Refresh_TokenOld, out strJson, out SplashActivity.Refresh_TokenNew);
+                }
+            }).ContinueWith(task =>
+            {
+                progress.Cancel();
+                if (active)
+                {
+                    txtQuestion.Text = model.QuestionText;
+                    btnVote.Visibility = ViewStates.Visible;
+                    if (model.IsAnswered)
                     {
-                        string Key = item.Key;
-                        string Value = item.Value;
-                        RadioButton radioButton = new RadioButton(this);
 
-                        radioButton.Text = Key;
-                        radioButton.Tag = Value;
-                        radioButton.Typeface = fontRegular;
-                        radioButton.TextSize = (float)14;
-                        Color textcolor = new Color(255, 255, 255);
-                        radioButton.SetTextColor(textcolor);
-                        radioButton.Enabled = false;
 
-                        rgSurvey.AddView(radioButton);
+                        foreach (KeyValuePair<string, string> item in model.Answers)
+                        {
+                            string Key = item.Key;
+                            string Value = item.Value;
+                            RadioButton radioButton = new RadioButton(this);
+
+                            radioButton.Text = Key;
+                            radioButton.Tag = Value;
+                            radioButton.Typeface = fontRegular;
+                            radioButton.TextSize = (float)14;
+                            Color textcolor = new Color(255, 255, 255);
+                            radioButton.SetTextColor(textcolor);
+                            radioButton.Enabled = false;
+
+                            rgSurvey.AddView(radioButton);
+                        }
+                        btnVote.Enabled = false;
+
+
+
+                        // The results are drawn only when they came back.
+                        if (voted)
+                        {
+                            m = new List<VoteResultViewModel>();
+
+
+
+
+                            m = JsonConvert.DeserializeObject<List<VoteResultViewModel>>(strJson);
+
+
+
+
+
+                            Pie = FindViewById<CrossPie>(Resource.Id.Chart);
+                            Pie.Font.Size = 25;
+                            Pie.Visibility = ViewStates.Visible;
+
+
+                            Init();
+                        }
+
                     }
-                    btnVote.Enabled = false;
+                    else
+                    {
+
+                        foreach (KeyValuePair<string, string> item in model.Answers)
+                        {
+                            string Key = item.Key;
+                            string Value = item.Value;
+                            RadioButton radioButton = new RadioButton(this);
+
+                            radioButton.Text = Key;
+                            radioButton.Tag = Value;
+                            radioButton.Typeface = fontRegular;
+                            radioButton.TextSize = (float)14;
+                            radioButton.Enabled = true;
+
+                            rgSurvey.AddView(radioButton);
 
 
 
-                    m = new List<VoteResultViewModel>();
+                        }
 
+                        Pie = FindViewById<CrossPie>(Resource.Id.Chart);
+                        Pie.Visibility = ViewStates.Gone;
+                        btnVote.Enabled = true;
 
-
-
-                    m = JsonConvert.DeserializeObject<List<VoteResultViewModel>>(strJson);
-
-
-
-
-
-                    Pie = FindViewById<CrossPie>(Resource.Id.Chart);
-                    Pie.Font.Size = 25;
-                    Pie.Visibility = ViewStates.Visible;
-
-
-                    Init();
-
+                    }
                 }
                 else
                 {
-                    c.GetListVoteResult(SplashActivity.Refresh_TokenOld, out strJson, out SplashActivity.Refresh_TokenNew);
-
-                    foreach (KeyValuePair<string, string> item in model.Answers)
-                    {
-                        string Key = item.Key;
-                        string Value = item.Value;
-                        RadioButton radioButton = new RadioButton(this);
-
-                        radioButton.Text = Key;
-                        radioButton.Tag = Value;
-                        radioButton.Typeface = fontRegular;
-                        radioButton.TextSize = (float)14;
-                        radioButton.Enabled = true;
-
-                        rgSurvey.AddView(radioButton);
-
-
-
-                    }
-
-                    Pie = FindViewById<CrossPie>(Resource.Id.Chart);
-                    Pie.Visibility = ViewStates.Gone;
-                    btnVote.Enabled = true;
+                    txtQuestion.Text = "سوالی جهت نظر سنجی موجود نمی باشد.";
+                    btnVote.Visibility = ViewStates.Gone;
 
                 }
-            }
-            else
-            {
-                txtQuestion.Text = "سوالی جهت نظر سنجی موجود نمی باشد.";
-                btnVote.Visibility = ViewStates.Gone;
-
-            }
+            }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
 
             rgSurvey.CheckedChange += RgSurvey_CheckedChange;
             llPreviousIcon_Survey.Click += LlPreviousIcon_Survey_Click;

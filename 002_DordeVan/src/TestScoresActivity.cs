@@ -61,7 +61,7 @@ namespace DordeVan
                     }
                     else
                     {
-                        switch (result)
+                        switch (task.IsFaulted ? "error" : result)
                         {
                             case "login":
                                 Intent intentss = new Intent(this, typeof(SplashActivity));
@@ -71,6 +71,9 @@ namespace DordeVan
                                 break;
                             case "no data":
                                 new AlertDialog.Builder(this).SetMessage("برای شما نمره ای تا کنون ثبت نگردیده است.").Show();
+                                break;
+                            case "error":
+                                new AlertDialog.Builder(this).SetTitle("اخطار").SetMessage("خطا در ارتباط با سرور. لطفاً دوباره تلاش کنید.").Show();
                                 break;
                         }
 

@@ -95,6 +95,7 @@ namespace Android.App
     public class DialogFragment
     {
         public Dialog Dialog { get; private set; }
+        public Bundle Arguments { get; set; }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
         public virtual void OnActivityCreated(Bundle savedInstanceState) { }
         public void Dismiss() => Dialog.Cancel();

@@ -68,7 +68,12 @@ namespace Android.Content.Res
 
 namespace Android.OS
 {
-    public class Bundle { }
+    public class Bundle
+    {
+        readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        public void PutStringArray(string key, string[] value) => values[key] = value;
+        public string[] GetStringArray(string key) => values.GetValueOrDefault(key) as string[];
+    }
 }
 
 namespace Android.Runtime

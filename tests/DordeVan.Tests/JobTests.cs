@@ -7,6 +7,7 @@ namespace DordeVan.Tests
     public class JobTests
     {
         const string NoConnection = "[dialog] خطا در اتصال به اینترنت";
+        const string ServerError = "[dialog] اخطار: خطا در ارتباط با سرور. لطفاً دوباره تلاش کنید.";
 
         [Fact]
         public void J1_LogIn_opens_home_with_the_students_details_and_refuses_a_wrong_password()
@@ -82,6 +83,8 @@ namespace DordeVan.Tests
             Assert.Contains("  [2]", screen);
             Assert.Equal(0, new ClientsCode("http://localhost:5080").GetNumberOfUnreadMessages(21229));
             Assert.Contains(phone.Store.StudentOf(21230).Messages, m => m.IsRead == false);
+            phone.StopPortal();
+            Assert.Contains(ServerError, phone.Do("back", "click llMessages"));
         }
 
         [Fact]
@@ -135,6 +138,8 @@ namespace DordeVan.Tests
             Assert.Contains("== PayFeesActivity ==", screen);
             Assert.Contains($"/gateway?poID={order.PoID}&cost=3800000 \"درگاه پرداخت: سفارش {order.PoID}، مبلغ 3,800,000 ریال\"", screen);
             Assert.Contains("== MainActivity ==", phone.Do("click btnHome"));
+            phone.StopPortal();
+            Assert.Contains(ServerError, phone.Do("click llCourseRegistration"));
         }
 
         [Fact]
@@ -154,6 +159,8 @@ namespace DordeVan.Tests
                   txtViewMyPersonalityTestExamResultScoreHistoryDialogTitle TextView "17.5"
                 """, screen);
             Assert.DoesNotContain("[fragment]", phone.Do("back"));
+            phone.StopPortal();
+            Assert.Contains(ServerError, phone.Do("back", "click llTestScores"));
         }
 
         [Fact]
@@ -197,6 +204,10 @@ namespace DordeVan.Tests
             screen = phone.Do("click btnFinalPayment");
             Assert.Contains("== PayFeesActivity ==", screen);
             Assert.Equal(("idstore", 200000L), (phone.Store.Orders[0].Kind, phone.Store.Orders[0].Amount));
+            phone.Do("back", "click llServices", "item lvServiceHistory 0");
+            phone.StopPortal();
+            Assert.Contains(ServerError, phone.Do("item lvServiceInGroupHistory 0"));
+            Assert.Contains(ServerError, phone.Do("back", "back", "item lvServiceHistory 1"));
         }
 
         [Fact]
@@ -229,6 +240,10 @@ namespace DordeVan.Tests
                     txtViewHistoryAnswerContactManagement TextView ""
                 """, screen.Substring(screen.IndexOf("[2]")));
             Assert.Null(phone.Store.StudentOf(21229).Questions.Single(q => q.Text == "کلاس شیمی کی شروع می‌شود؟").Answer);
+            phone.StopPortal();
+            screen = phone.Do("type txtMultiContextMessage سلام", "click btnContactmanageMent_SendMessage");
+            Assert.Contains("[dialog] اخطار: پیام شما ارسال نشد. لطفاً دوباره تلاش کنید.", screen);
+            Assert.Contains("txtMultiContextMessage EditText \"سلام\"", screen);
         }
 
         [Fact]
