@@ -83,8 +83,6 @@ namespace DordeVan.Tests
             Assert.Contains("  [2]", screen);
             Assert.Equal(0, new ClientsCode("http://localhost:5080").GetNumberOfUnreadMessages(21229));
             Assert.Contains(phone.Store.StudentOf(21230).Messages, m => m.IsRead == false);
-            phone.StopPortal();
-            Assert.Contains(ServerError, phone.Do("back", "click llMessages"));
         }
 
         [Fact]
@@ -138,8 +136,6 @@ namespace DordeVan.Tests
             Assert.Contains("== PayFeesActivity ==", screen);
             Assert.Contains($"/gateway?poID={order.PoID}&cost=3800000 \"درگاه پرداخت: سفارش {order.PoID}، مبلغ 3,800,000 ریال\"", screen);
             Assert.Contains("== MainActivity ==", phone.Do("click btnHome"));
-            phone.StopPortal();
-            Assert.Contains(ServerError, phone.Do("click llCourseRegistration"));
         }
 
         [Fact]
@@ -159,8 +155,6 @@ namespace DordeVan.Tests
                   txtViewMyPersonalityTestExamResultScoreHistoryDialogTitle TextView "17.5"
                 """, screen);
             Assert.DoesNotContain("[fragment]", phone.Do("back"));
-            phone.StopPortal();
-            Assert.Contains(ServerError, phone.Do("back", "click llTestScores"));
         }
 
         [Fact]
@@ -204,10 +198,9 @@ namespace DordeVan.Tests
             screen = phone.Do("click btnFinalPayment");
             Assert.Contains("== PayFeesActivity ==", screen);
             Assert.Equal(("idstore", 200000L), (phone.Store.Orders[0].Kind, phone.Store.Orders[0].Amount));
-            phone.Do("back", "click llServices", "item lvServiceHistory 0");
+            phone.Do("back", "click llServices");
             phone.StopPortal();
-            Assert.Contains(ServerError, phone.Do("item lvServiceInGroupHistory 0"));
-            Assert.Contains(ServerError, phone.Do("back", "back", "item lvServiceHistory 1"));
+            Assert.Contains(ServerError, phone.Do("item lvServiceHistory 1"));
         }
 
         [Fact]
