@@ -40,7 +40,7 @@ namespace DordeVan
         }
 
         /// <summary>
-        /// Fetches the basket on the UI thread and lists it; an empty basket disables the invoice
+        /// Fetches the basket on a worker thread and lists it; an empty basket disables the invoice
         /// button.
         /// </summary>
         public void LoadBasket()
@@ -48,16 +48,19 @@ namespace DordeVan
             if (!NetworkConnected())
                 return;
             ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
-            BasketList = new List<StoreGetBasketViewModel>();
-            if (cls.GetBasket(ServiceInGroupActivity.GUID, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
+            OnWorker(() => cls.GetBasket(ServiceInGroupActivity.GUID, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew), found =>
             {
-                SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                BasketList = JsonConvert.DeserializeObject<List<StoreGetBasketViewModel>>(result);
-            }
-            else if (result == "login")
-                GoToLogin();
-            lvBascketHistory.Adapter = new BascketAdapter(this, BasketList);
-            btnBascketPayment.Enabled = BasketList.Count > 0;
+                BasketList = new List<StoreGetBasketViewModel>();
+                if (found)
+                {
+                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                    BasketList = JsonConvert.DeserializeObject<List<StoreGetBasketViewModel>>(result);
+                }
+                else if (result == "login")
+                    GoToLogin();
+                lvBascketHistory.Adapter = new BascketAdapter(this, BasketList);
+                btnBascketPayment.Enabled = BasketList.Count > 0;
+            });
         }
 
         /// <summary>
@@ -71,13 +74,16 @@ namespace DordeVan
             DeleteBasketViewModel delete = new DeleteBasketViewModel();
             delete.Guid = ServiceInGroupActivity.GUID;
             delete.SpecialServiceID = id;
-            if (cls.SendDeleteBasket(delete, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
+            OnWorker(() => cls.SendDeleteBasket(delete, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew), deleted =>
             {
-                SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                LoadBasket();
-            }
-            else if (result == "login")
-                GoToLogin();
+                if (deleted)
+                {
+                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                    LoadBasket();
+                }
+                else if (result == "login")
+                    GoToLogin();
+            });
         }
 
         /// <summary>
@@ -94,17 +100,35 @@ namespace DordeVan
             {
                 ids = ids + item.ID + ",";
             }
-            if (cls.SendBeforeSpecialService(ids, SplashActivity.Refresh_TokenOld, out s, out f, out SplashActivity.Refresh_TokenNew))
+            OnWorker(() => cls.SendBeforeSpecialService(ids, SplashActivity.Refresh_TokenOld, out s, out f, out SplashActivity.Refresh_TokenNew), sent =>
             {
-                SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                Intent i = new Intent(this, typeof(FactorActivity));
-                i.PutExtra("Factor", f);
-                i.PutExtra("Summary", s);
-                i.PutExtra("Source", "Basket");
-                StartActivity(i);
-            }
-            else if (f == "login")
-                GoToLogin();
+                if (sent)
+                {
+                    SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
+                    Intent i = new Intent(this, typeof(FactorActivity));
+                    i.PutExtra("Factor", f);
+                    i.PutExtra("Summary", s);
+                    i.PutExtra("Source", "Basket");
+                    StartActivity(i);
+                }
+                else if (f == "login")
+                    GoToLogin();
+            });
+        }
+
+        /// <summary>
+        /// Runs a portal call on a worker thread behind a progress dialog and hands its result to
+        /// done on the UI thread.
+        /// </summary>
+        private void OnWorker(Func<bool> call, Action<bool> done)
+        {
+            bool ok = false;
+            ProgressDialog progress = ProgressDialog.Show(this, "سبد خرید", "در حال بارگیری سبد خرید، لطفا کمی صبر کنید...");
+            System.Threading.Tasks.Task.Factory.StartNew(() => ok = call()).ContinueWith(task =>
+            {
+                progress.Cancel();
+                done(ok);
+            }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private bool NetworkConnected()

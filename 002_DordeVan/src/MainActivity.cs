@@ -93,14 +93,15 @@ namespace DordeVan
         {
             #region DeleteVeriables
             // Logout removes the stored Authentication.json from the app's personal folder and
-            // notifies the server. It then ends the whole process, so no activity or static state
-            // survives.
+            // notifies the server on a worker thread. It then ends the whole process, so no
+            // activity or static state survives.
             jsonPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
             string[] jsonfiles = Directory.GetFiles(jsonPath, "*.json");
             File.Delete(Path.Combine(jsonPath, "Authentication.json"));
             ClientsCode ws = new ClientsCode(GetString(Resource.String.PortalName));
-            ws.Logout();
-            JavaSystem.Exit(0);
+            ProgressDialog.Show(this, "خروج", "در حال خروج، لطفا کمی صبر کنید...");
+            System.Threading.Tasks.Task.Factory.StartNew(() => ws.Logout())
+                .ContinueWith(task => JavaSystem.Exit(0), System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
             #endregion
         }
 

@@ -166,13 +166,21 @@ namespace DordeVan
             if (ItemSelected != 0)
             {
                 vote.PollItemID = ItemSelected;
-                bool Send = c.SendPollVote(SplashActivity.Refresh_TokenOld, vote, out result, out SplashActivity.Refresh_TokenNew);
-                if (Send)
+                bool Send = false;
+                ProgressDialog progress = ProgressDialog.Show(this, "نظرسنجی", "در حال ثبت نظر، لطفا کمی صبر کنید...");
+                System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    btnVote.Enabled = false;
-                    Toast.MakeText(this, "نظر شما با موفقیت ثبت شد.", ToastLength.Short).Show();
+                    Send = c.SendPollVote(SplashActivity.Refresh_TokenOld, vote, out result, out SplashActivity.Refresh_TokenNew);
+                }).ContinueWith(task =>
+                {
+                    progress.Cancel();
+                    if (Send)
+                    {
+                        btnVote.Enabled = false;
+                        Toast.MakeText(this, "نظر شما با موفقیت ثبت شد.", ToastLength.Short).Show();
 
-                }
+                    }
+                }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
 
             }
             else
