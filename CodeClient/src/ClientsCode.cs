@@ -11,7 +11,7 @@ namespace CodeClient
 {
     public class ClientsCode : IClientsCode
     {
-        #region Fiels
+        #region Fields
         static string Refresh_Token = "";
         static string Access_Token = "";
         static int UserId = 0;
@@ -46,8 +46,8 @@ namespace CodeClient
                     HttpResponseMessage response = _httpclient.SendAsync(request).Result;
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
-                        string jsantext = response.Content.ReadAsStringAsync().Result;
-                        JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsantext);
+                        string jsonText = response.Content.ReadAsStringAsync().Result;
+                        JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsonText);
                         Access_Token = jsondata["access_token"].Value<string>();
                         Refresh_Token = jsondata["refresh_token"].Value<string>();
                         refreshnew = Refresh_Token;
@@ -74,8 +74,8 @@ namespace CodeClient
                 HttpResponseMessage response = _httpclient.SendAsync(request).Result;
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
-                    string jsantext = response.Content.ReadAsStringAsync().Result;
-                    JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsantext);
+                    string jsonText = response.Content.ReadAsStringAsync().Result;
+                    JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsonText);
                     userid = jsondata["userId"].Value<int>();
                     info = "[" + jsondata["info"].Value<string>() + "]";
                 }
@@ -100,7 +100,7 @@ namespace CodeClient
         private bool StatusCode(HttpStatusCode _status, string param, out string result)
         {
             result = string.Empty;
-            bool resut = false;
+            bool success = false;
             try
             {
                 switch (_status)
@@ -108,27 +108,27 @@ namespace CodeClient
                     case (System.Net.HttpStatusCode.OK):
                         {
                             result = ConvertJson(param);
-                            resut = true;
+                            success = true;
                             break;
                         }
                     case (System.Net.HttpStatusCode.NotFound):
                         {
                             result = "no data";
-                            resut = false;
+                            success = false;
                             break;
                         }
                     case (System.Net.HttpStatusCode.BadRequest):
                         {
                             // Badrequest
                             result = "badrequest";
-                            resut = false;
+                            success = false;
                             break;
                         }
                     case (HttpStatusCode.Unauthorized):
                         {
                             // unauthorized
                             result = "unauthorized";
-                            resut = false;
+                            success = false;
                             break;
                         }
                     case (HttpStatusCode.PaymentRequired):
@@ -136,15 +136,15 @@ namespace CodeClient
                     case (HttpStatusCode.Forbidden):
                         break;
                 }
-                return resut;
+                return success;
             }
             catch (Exception)
             {
                 result = string.Empty;
-                resut = false;
+                success = false;
 
             }
-            return resut;
+            return success;
         }
         private HttpResponseMessage GetRequest(string url)
         {
@@ -174,8 +174,7 @@ namespace CodeClient
                   JsonConvert.SerializeObject(obj),
                   Encoding.UTF8,
                   "application/json");
-                Uri url1 = new Uri(portalName + url);
-                var result = _httpclient.PostAsync(url1, res).Result;
+                var result = _httpclient.PostAsync(new Uri(portalName + url), res).Result;
                 return result;
             }
             catch (Exception)
@@ -208,8 +207,8 @@ namespace CodeClient
                             result = "Unauthorized";
                             break;
                         case HttpStatusCode.OK:
-                            string jsantext = response.Content.ReadAsStringAsync().Result;
-                            JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsantext);
+                            string jsonText = response.Content.ReadAsStringAsync().Result;
+                            JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsonText);
                             Access_Token = jsondata["access_token"].Value<string>();
                             Refresh_Token = jsondata["refresh_token"].Value<string>();
                             refresh = Refresh_Token;
@@ -235,12 +234,11 @@ namespace CodeClient
             refreshNew = refresh_Old;
             result = string.Empty;
 
-            string rf = refresh_Old;
             try
             {
                 if (UserId <= 0)
                 {
-                    if (Refresh_Tokens(rf, out refreshNew))
+                    if (Refresh_Tokens(refresh_Old, out refreshNew))
                     {
                         refresh_Old = refreshNew;
                     }
@@ -259,7 +257,7 @@ namespace CodeClient
                     }
                     if (result == "unauthorized")
                     {
-                        if (Refresh_Tokens(rf, out refreshNew))
+                        if (Refresh_Tokens(refresh_Old, out refreshNew))
                         {
                             refresh_Old = refreshNew;
                             continue;
@@ -284,12 +282,11 @@ namespace CodeClient
         {
             refreshNew = refresh_Old;
             result = string.Empty;
-            string rf = refresh_Old;
             try
             {
                 if (UserId <= 0)
                 {
-                    if (Refresh_Tokens(rf, out refreshNew))
+                    if (Refresh_Tokens(refresh_Old, out refreshNew))
                     {
                         refresh_Old = refreshNew;
                     }
@@ -1080,8 +1077,8 @@ namespace CodeClient
                             }
                         case HttpStatusCode.OK:
                             {
-                                string jsantext = response.Content.ReadAsStringAsync().Result;
-                                JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsantext);
+                                string jsonText = response.Content.ReadAsStringAsync().Result;
+                                JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsonText);
                                 summery = jsondata["summery"].Value<string>();
                                 factor = "[" + jsondata["factor"].Value<string>() + "]";
 
@@ -1159,8 +1156,8 @@ namespace CodeClient
                             }
                         case HttpStatusCode.OK:
                             {
-                                string jsantext = response.Content.ReadAsStringAsync().Result;
-                                JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsantext);
+                                string jsonText = response.Content.ReadAsStringAsync().Result;
+                                JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsonText);
                                 summery = jsondata["summery"].Value<string>();
                                 factor = "[" + jsondata["factor"].Value<string>() + "]";
 
@@ -1463,8 +1460,8 @@ namespace CodeClient
 
                     if (response.IsSuccessStatusCode)
                     {
-                        string jsantext = response.Content.ReadAsStringAsync().Result;
-                        JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsantext);
+                        string jsonText = response.Content.ReadAsStringAsync().Result;
+                        JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsonText);
                         string poID = jsondata["poID"].Value<string>();
                         long cost = jsondata["cost"].Value<long>();
 
@@ -1539,8 +1536,8 @@ namespace CodeClient
 
                     if (response.IsSuccessStatusCode)
                     {
-                        string jsantext = response.Content.ReadAsStringAsync().Result;
-                        JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsantext);
+                        string jsonText = response.Content.ReadAsStringAsync().Result;
+                        JObject jsondata = (JObject)JsonConvert.DeserializeObject(jsonText);
                         string poID = jsondata["poID"].Value<string>();
                         long cost = jsondata["cost"].Value<long>();
 

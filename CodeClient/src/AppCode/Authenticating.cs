@@ -8,15 +8,13 @@ namespace CodeClient.AppCode
         public static string EncryptDES(string plainText)
         {
             cTripleDES te = new cTripleDES(Encoding.ASCII.GetBytes("YOUR_KEY_16CHARS"), Encoding.ASCII.GetBytes("YOUR_IV_16_CHARS"));
-            string item = te.Encrypt(plainText);
-            return item;
+            return te.Encrypt(plainText);
         }
 
-        public static string DecryptDES(string plainText)
+        public static string DecryptDES(string cipherText)
         {
             cTripleDES te = new cTripleDES(Encoding.ASCII.GetBytes("YOUR_KEY_16CHARS"), Encoding.ASCII.GetBytes("YOUR_IV_16_CHARS"));
-            string item = te.Decrypt(plainText);
-            return item;
+            return te.Decrypt(cipherText);
         }
     }
 }
