@@ -25,7 +25,7 @@ namespace DordeVan
         Button btnBascketPayment;
         public List<StoreGetBasketViewModel> BasketList = new List<StoreGetBasketViewModel>();
         public string result = "";
-        public string s, f;
+        public string summary, factor;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -100,18 +100,18 @@ namespace DordeVan
             {
                 ids = ids + item.ID + ",";
             }
-            OnWorker(() => cls.SendBeforeSpecialService(ids, SplashActivity.Refresh_TokenOld, out s, out f, out SplashActivity.Refresh_TokenNew), sent =>
+            OnWorker(() => cls.SendBeforeSpecialService(ids, SplashActivity.Refresh_TokenOld, out summary, out factor, out SplashActivity.Refresh_TokenNew), sent =>
             {
                 if (sent)
                 {
                     SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
                     Intent i = new Intent(this, typeof(FactorActivity));
-                    i.PutExtra("Factor", f);
-                    i.PutExtra("Summary", s);
+                    i.PutExtra("Factor", factor);
+                    i.PutExtra("Summary", summary);
                     i.PutExtra("Source", "Basket");
                     StartActivity(i);
                 }
-                else if (f == "login")
+                else if (factor == "login")
                     GoToLogin();
             });
         }

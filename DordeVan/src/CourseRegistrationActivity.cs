@@ -124,9 +124,9 @@ namespace DordeVan
             Progress = ProgressDialog.Show(this, "ثبت نام دوره", "در حال ثبت نام دوره ها. لطفا کمی صبر کنید...");
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                // On success, s receives the summary and f the invoice. On failure, f carries the
+                // On success, summary and factor receive the invoice. On failure, factor carries the
                 // status string checked below.
-                registered = cls.SendBeforePaymentCareer(CourseRegisterationAdapter.CRIDS, SplashActivity.Refresh_TokenOld, out s, out f, out SplashActivity.Refresh_TokenNew);
+                registered = cls.SendBeforePaymentCareer(CourseRegisterationAdapter.CRIDS, SplashActivity.Refresh_TokenOld, out summary, out factor, out SplashActivity.Refresh_TokenNew);
             }).ContinueWith(task =>
             {
                 Progress.Cancel();
@@ -136,15 +136,15 @@ namespace DordeVan
                     i = new Intent(this, typeof(FactorActivity));
                     // FactorActivity expects both extras. No "Source" extra is sent, so it treats this
                     // as a course invoice.
-                    i.PutExtra("Factor", f);
-                    i.PutExtra("Summary", s);
+                    i.PutExtra("Factor", factor);
+                    i.PutExtra("Summary", summary);
                     StartActivity(i);
                 }
                 else
                 {
                     // Only "login" is handled. Any other failure leaves the user on this screen
                     // without a message.
-                    switch (f)
+                    switch (factor)
                     {
                         case "login":
                             Intent intent = new Intent(this, typeof(SplashActivity));
@@ -156,8 +156,8 @@ namespace DordeVan
                 }
             }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
-        public string s;
-        public string f;
+        public string summary;
+        public string factor;
         void LlPreviousIcon_CourseRegisteration_Click(object sender, EventArgs e)
         {
             OnBackPressed();

@@ -47,7 +47,7 @@ namespace DordeVan
                 // thread, so the adapter and dialogs are only touched there.
                 Task.Factory.StartNew(() =>
                 {
-                    #region GetMessages
+                    #region GetHistoryTracking
                     ClientsCode ws = new ClientsCode(GetString(Resource.String.PortalName));
                     // result is filled through out with either the JSON body or a status word
                     // such as "login" or "no data", which the continuation reads.
@@ -59,7 +59,7 @@ namespace DordeVan
                         FinancialRecords = JsonConvert.DeserializeObject<List<HistoryTrackingViewModel>>(result);
                     }
                     #endregion
-                }).ContinueWith(task_BegTest_CompletedClick, TaskScheduler.FromCurrentSynchronizationContext());
+                }).ContinueWith(LoadCompleted, TaskScheduler.FromCurrentSynchronizationContext());
             }
             llPreviousIcon_FinancialRecords.Click += LlPreviousIcon_FinancialRecords_Click;
         }
@@ -79,7 +79,7 @@ namespace DordeVan
         /// Runs on the UI thread after the load. A null FinancialRecords means the call failed, the
         /// connection check failed, or the payload deserialized to null.
         /// </summary>
-        private void task_BegTest_CompletedClick(Task task)
+        private void LoadCompleted(Task task)
         {
             // Progress is static and is only assigned when the network check passed.
             Progress.Cancel();

@@ -89,7 +89,7 @@ namespace DordeVan
                         }
                     }
                     #endregion
-                }).ContinueWith(task_BegTest_CompletedClick, TaskScheduler.FromCurrentSynchronizationContext());
+                }).ContinueWith(LoadCompleted, TaskScheduler.FromCurrentSynchronizationContext());
             }
             llPreviousIcon_MessagesLayout.Click += LlPreviousIcon_MessagesLayout_Click;
             lvMessageHistory.ItemClick += LvMessageHistory_ItemClick;
@@ -114,7 +114,7 @@ namespace DordeVan
         /// Runs on the UI thread after the load. It shows the list, redirects to login, or reports
         /// that no messages exist.
         /// </summary>
-        private void task_BegTest_CompletedClick(Task task)
+        private void LoadCompleted(Task task)
         {
             Progress.Cancel();
             if (listMessages != null)

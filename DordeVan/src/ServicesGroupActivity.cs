@@ -50,7 +50,7 @@ namespace DordeVan
                 view = _context.LayoutInflater.Inflate(Resource.Layout.ServiceGroupListItem, null);
             }
 
-            GetSpecialServiceViewModel _obj = _list[position];
+            GetSpecialServiceViewModel item = _list[position];
 
             // Even and odd rows get different backgrounds. A recycled row keeps no color of its
             // own, so both branches must set it.
@@ -61,10 +61,10 @@ namespace DordeVan
             }
             else
             {
-                Android.Graphics.Color CustomeColor = new Android.Graphics.Color(176, 213, 255, 255);
-                view.FindViewById<LinearLayout>(Resource.Id.llServiceGroupItemContainer).SetBackgroundColor(CustomeColor);
+                Android.Graphics.Color CustomColor = new Android.Graphics.Color(176, 213, 255, 255);
+                view.FindViewById<LinearLayout>(Resource.Id.llServiceGroupItemContainer).SetBackgroundColor(CustomColor);
             }
-            view.FindViewById<TextView>(Resource.Id.lblServiceGroupTitle).Text = _obj.Name;
+            view.FindViewById<TextView>(Resource.Id.lblServiceGroupTitle).Text = item.Name;
 
             return view;
         }
@@ -107,13 +107,13 @@ namespace DordeVan
 
         // Sends the current refresh token and gets a new one back through the out parameter; the
         // next line moves it into Refresh_TokenOld so later calls send the newest token.
-        var result3 = service.GetSpecialService(SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew);
+        var loaded = service.GetSpecialService(SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew);
 
         // This runs on the worker thread and writes shared static fields, so two calls that
         // overlap can each send the same old token.
         SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
 
-        if (result3)
+        if (loaded)
         {
             // Parsed only when the call reports success; otherwise ServicesGroup stays null.
             ServicesGroup = JsonConvert.DeserializeObject<List<GetSpecialServiceViewModel>>(result);
@@ -139,9 +139,9 @@ namespace DordeVan
                 // A "login" result means the session expired; NewTask with ClearTask removes the
                 // whole back stack so the user cannot go back to this screen.
                 case "login":
-                    Intent open3 = new Intent(this, typeof(SplashActivity));
-                    open3.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
-                    this.StartActivity(open3);
+                    Intent intent = new Intent(this, typeof(SplashActivity));
+                    intent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
+                    this.StartActivity(intent);
                     Finish();
                     break;
                 case "no data":
@@ -179,7 +179,7 @@ namespace DordeVan
                 // never indexes the list.
                 string ID = ServicesGroup[e.Position].ID;
 
-                string result2 = "";
+                string reply = "";
                 bool found = false;
                 Progress = ProgressDialog.Show(this, "محصولات", "در حال بارگیری محصولات، لطفا کمی صبر کنید...");
 
@@ -188,8 +188,8 @@ namespace DordeVan
 
                     ClientsCode service = new ClientsCode(GetString(Resource.String.PortalName));
 
-                    // On success result2 holds the products; otherwise it holds a status word.
-                    found = service.GetByServiceId(ID.ToString(), SplashActivity.Refresh_TokenOld, out result2, out SplashActivity.Refresh_TokenNew);
+                    // On success reply holds the products; otherwise it holds a status word.
+                    found = service.GetByServiceId(ID, SplashActivity.Refresh_TokenOld, out reply, out SplashActivity.Refresh_TokenNew);
 
                     SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
 
@@ -201,7 +201,7 @@ namespace DordeVan
 
                     // A "login" reply returns to the splash screen; only the products are passed to
                     // the product screen.
-                    if (result2 == "login")
+                    if (reply == "login")
                     {
                         Intent open = new Intent(this, typeof(SplashActivity));
                         open.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
@@ -210,11 +210,11 @@ namespace DordeVan
                     }
                     else if (found)
                     {
-                        Intent open3 = new Intent(this, typeof(ServiceInGroupActivity));
-                        open3.PutExtra("ServiceInGroup", result2);
-                        this.StartActivity(open3);
+                        Intent intent = new Intent(this, typeof(ServiceInGroupActivity));
+                        intent.PutExtra("ServiceInGroup", reply);
+                        this.StartActivity(intent);
                     }
-                    else if (result2 == "no data")
+                    else if (reply == "no data")
                     {
                         AlertDialog.Builder builder = new AlertDialog.Builder(this);
                         builder.SetTitle("اخطار");

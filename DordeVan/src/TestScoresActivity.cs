@@ -64,9 +64,9 @@ namespace DordeVan
                         switch (task.IsFaulted ? "error" : result)
                         {
                             case "login":
-                                Intent intentss = new Intent(this, typeof(SplashActivity));
-                                intentss.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
-                                StartActivity(intentss);
+                                Intent intent = new Intent(this, typeof(SplashActivity));
+                                intent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
+                                StartActivity(intent);
                                 Finish();
                                 break;
                             case "no data":

@@ -5,7 +5,7 @@ namespace DordeVan
     /// <summary>
     /// Holds only a message body.
     /// </summary>
-    public class MessadeSample
+    public class MessageSample
     {
         public string body { get; set; }
     }
