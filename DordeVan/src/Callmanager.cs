@@ -24,8 +24,8 @@ namespace DordeVan
         public EditText txtMultiContextMessage;
         public List<GetAllContactUsViewModel> getall = new List<GetAllContactUsViewModel>();
         private LinearLayout llPreviousIcon_ContactManageMent;
-        string f = "";
-        string f1 = "";
+        string result = "";
+        string reloadResult = "";
         public Button btnSendMessage;
         ListView lvMessageHistory;
         public static ProgressDialog Progress;
@@ -61,13 +61,13 @@ namespace DordeVan
                     // The new refresh token comes back through out and is copied into
                     // Refresh_TokenOld only on success, so the next call always sends the most
                     // recent token.
-                    if (cc.GetAllContactUs(SplashActivity.Refresh_TokenOld, out f, out SplashActivity.Refresh_TokenNew))
+                    if (cc.GetAllContactUs(SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew))
                     {
                         SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                        // f is the raw response text; the same string is used below as a status
+                        // result is the raw response text; the same string is used below as a status
                         // word ("login" or "no data") when no list is parsed, so it must stay
                         // unparsed in that case.
-                        getall = JsonConvert.DeserializeObject<List<GetAllContactUsViewModel>>(f);
+                        getall = JsonConvert.DeserializeObject<List<GetAllContactUsViewModel>>(result);
                     }
                 }).ContinueWith(task =>
                 {
@@ -83,10 +83,10 @@ namespace DordeVan
                     }
                     else
                     {
-                        // An empty list with f set to "login" means the session is no longer
+                        // An empty list with result set to "login" means the session is no longer
                         // accepted; the splash screen is started as a new task with the back stack
                         // cleared, so Back cannot return here.
-                        switch (f)
+                        switch (result)
                         {
                             case "login":
                                 Intent intent = new Intent(this, typeof(SplashActivity));
@@ -99,7 +99,7 @@ namespace DordeVan
                                 builder.SetMessage("برای شما تا کنون رکوردی در قسمت ارتباط با مدیریت ثبت نشده است.");
                                 builder.Show();
                                 break;
-                            // Any other text in f, including a failed request, leaves the list
+                            // Any other text in result, including a failed request, leaves the list
                             // empty and shows nothing.
                             default:
                                 break;
@@ -141,9 +141,9 @@ namespace DordeVan
                     Progress = ProgressDialog.Show(this, "ارتباط با مدیریت", "در حال ارسال پیام، لطفا کمی صبر کنید...");
                     System.Threading.Tasks.Task.Factory.StartNew(() =>
                     {
-                        // The reply to the send lands in f, while the reload below uses f1, so the two
+                        // The reply to the send lands in result, while the reload below uses reloadResult, so the two
                         // results are kept apart.
-                        sent = cc.SendContactUs(cvm, SplashActivity.Refresh_TokenOld, out f, out SplashActivity.Refresh_TokenNew);
+                        sent = cc.SendContactUs(cvm, SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew);
                         SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
                     }).ContinueWith(task =>
                     {
@@ -169,14 +169,13 @@ namespace DordeVan
                         }
                         else
                         {
-                            ClientsCode cl = new ClientsCode(GetString(Resource.String.PortalName));
                             Progress = ProgressDialog.Show(this, "ارتباط با مدیریت", "در حال بارگیری رکوردهای ارتباط با مدیریت، لطفا کمی صبر کنید...");
                             System.Threading.Tasks.Task.Factory.StartNew(() =>
                             {
-                                if (cc.GetAllContactUs(SplashActivity.Refresh_TokenOld, out f1, out SplashActivity.Refresh_TokenNew))
+                                if (cc.GetAllContactUs(SplashActivity.Refresh_TokenOld, out reloadResult, out SplashActivity.Refresh_TokenNew))
                                 {
                                     SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
-                                    getall = JsonConvert.DeserializeObject<List<GetAllContactUsViewModel>>(f1);
+                                    getall = JsonConvert.DeserializeObject<List<GetAllContactUsViewModel>>(reloadResult);
                                 }
                             }).ContinueWith(reloaded =>
                             {
@@ -262,12 +261,10 @@ namespace DordeVan
             // A question not answered yet has a null Answer and shows no answer.
             view.FindViewById<TextView>(Resource.Id.txtViewHistoryAnswerContactManagement).Text =item.Answer;
             imgSender = view.FindViewById<ImageView>(Resource.Id.ivHistoryImageAnswerContactManagement);
-            string imagepathanswerbouble = MainActivity.StudentInformationArray[5];
-            Koush.UrlImageViewHelper.SetUrlDrawable(imgSender, imagepathanswerbouble);
+            Koush.UrlImageViewHelper.SetUrlDrawable(imgSender, MainActivity.StudentInformationArray[5]);
 
             imgSender = view.FindViewById<ImageView>(Resource.Id.ivHistoryImageAskContactManagement);
-            string imagepathanswer = MainActivity.StudentInformationArray[3];
-            Koush.UrlImageViewHelper.SetUrlDrawable(imgSender, imagepathanswer);
+            Koush.UrlImageViewHelper.SetUrlDrawable(imgSender, MainActivity.StudentInformationArray[3]);
              view.FindViewById<TextView>(Resource.Id.txtViewHistoryAskContactManagement).Text = item.Question.ToString();
            
             return view;
@@ -388,14 +385,12 @@ namespace DordeVan
                     IDS.Add(v.Tag.ToString());
                 }
                 CRIDS = "";
-                string ecids = "";
                 foreach (string id in IDS)
                 {
                     // Each id is followed by a comma, including the last one, so ids 4 and 9 give
                     // "4,9,"; with nothing selected CRIDS is empty.
-                    ecids += id.ToString() + ",";
+                    CRIDS += id + ",";
                 }
-                CRIDS = ecids;
             }
         }
     }
@@ -770,8 +765,7 @@ namespace DordeVan
             imageView = view.FindViewById<ImageView>(Resource.Id.ivServiceImageServiceInGroupAdapter);
             // Pic1ID is handed to the image helper as a URL, which loads the picture into the
             // row's image view.
-            string imagepath1 = item.Pic1ID;
-            Koush.UrlImageViewHelper.SetUrlDrawable(imageView, imagepath1);
+            Koush.UrlImageViewHelper.SetUrlDrawable(imageView, item.Pic1ID);
 
 
 

@@ -48,7 +48,6 @@ namespace DordeVan
             btnRefuse.Click += btnRefuse_Click;
             // Cancelling is hidden by default and shown only for basket invoices.
             btnRefuse.Visibility = ViewStates.Gone;
-            Button fin = FindViewById<Button>(Resource.Id.btnFinalPayment);
             Color d = new Color(29, 233, 182, 255);
             btnFinalPayment.SetBackgroundColor(d);
             #endregion;
@@ -141,8 +140,6 @@ namespace DordeVan
                 {
                     SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
                     Intent intent = new Intent(this, typeof(MainActivity));
-                    intent.SetFlags(ActivityFlags.ClearTop);
-                    intent.SetFlags(ActivityFlags.ClearTop);
                     intent.SetFlags(ActivityFlags.ClearTop);
                     StartActivity(intent);
                     Finish();

@@ -91,12 +91,11 @@ namespace DordeVan
 
         private void LlLogout_Click(object sender, EventArgs e)
         {
-            #region DeleteVeriables
+            #region DeleteVariables
             // Logout removes the stored Authentication.json from the app's personal folder and
             // notifies the server on a worker thread. It then ends the whole process, so no
             // activity or static state survives.
             jsonPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-            string[] jsonfiles = Directory.GetFiles(jsonPath, "*.json");
             File.Delete(Path.Combine(jsonPath, "Authentication.json"));
             ClientsCode ws = new ClientsCode(GetString(Resource.String.PortalName));
             ProgressDialog.Show(this, "خروج", "در حال خروج، لطفا کمی صبر کنید...");

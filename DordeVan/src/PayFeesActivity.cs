@@ -55,15 +55,11 @@ namespace DordeVan
                 {
                     Intent i = new Intent(this, typeof(MainActivity));
                     i.SetFlags(ActivityFlags.ClearTop);
-                    i.SetFlags(ActivityFlags.ClearTop);
                     StartActivity(i);
                 }
                 else
                 {
                     Intent i = new Intent(this, typeof(MainActivity));
-                    i.SetFlags(ActivityFlags.ClearTop);
-                    i.SetFlags(ActivityFlags.ClearTop);
-                    i.SetFlags(ActivityFlags.ClearTop);
                     i.SetFlags(ActivityFlags.ClearTop);
                     StartActivity(i);
                 }
@@ -109,14 +105,10 @@ namespace DordeVan
                 if (FactorType == "FromCourse")
                 {
                     i.SetFlags(ActivityFlags.ClearTop);
-                    i.SetFlags(ActivityFlags.ClearTop);
                     StartActivity(i);
                 }
                 else
                 {
-                    i.SetFlags(ActivityFlags.ClearTop);
-                    i.SetFlags(ActivityFlags.ClearTop);
-                    i.SetFlags(ActivityFlags.ClearTop);
                     i.SetFlags(ActivityFlags.ClearTop);
                     StartActivity(i);
                 }

@@ -19,7 +19,7 @@ namespace DordeVan
     {
         Button btnShowBasket;
         string ServiceInGroup;
-        List<StoreGetByServiceIdViewModel> SetviceInGroupList = new List<StoreGetByServiceIdViewModel>();
+        List<StoreGetByServiceIdViewModel> ServiceInGroupList = new List<StoreGetByServiceIdViewModel>();
         public static ListView lvServiceInGroupHistory;
         public TextView txtBasketCount;
 
@@ -51,10 +51,10 @@ namespace DordeVan
             {
                 ServiceInGroup = Intent.GetStringExtra("ServiceInGroup");
                 #region
-                SetviceInGroupList = JsonConvert.DeserializeObject
+                ServiceInGroupList = JsonConvert.DeserializeObject
                     <List<StoreGetByServiceIdViewModel>>
                         (ServiceInGroup);
-                lvServiceInGroupHistory.Adapter = new ServiceInGroupAdapter(this, SetviceInGroupList);
+                lvServiceInGroupHistory.Adapter = new ServiceInGroupAdapter(this, ServiceInGroupList);
                 #endregion
             }
             // The count is fetched on a worker thread; the handlers are attached meanwhile.
@@ -84,10 +84,9 @@ namespace DordeVan
         void LvServiceInGroupHistory_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
 
-            StoreGetByServiceIdViewModel storeget = new StoreGetByServiceIdViewModel();
-            // The position maps straight into SetviceInGroupList, so the adapter must show that
+            // The position maps straight into ServiceInGroupList, so the adapter must show that
             // list in the same order.
-            storeget = SetviceInGroupList[e.Position];
+            StoreGetByServiceIdViewModel storeget = ServiceInGroupList[e.Position];
             ///////////////////Check Network Before Send Data
             if (CheckNetwork.CheckNetworkConnection() == false)
             {
@@ -101,7 +100,7 @@ namespace DordeVan
                 //////Holding By Progress
                 Progress = ProgressDialog.Show(this, "سبد خرید", "در حال بارگیری ذخیره سازی سبد خرید، لطفا کمی صبر کنید...");
                 bool saved = false;
-                string RefreshToken = "";
+                string result = "";
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     //////توليد كد جديد
@@ -116,7 +115,7 @@ namespace DordeVan
 
                     // The service returns a new refresh token through an out parameter. The old
                     // one is replaced so the next call sends the current token.
-                    saved = cls.SendSaveBasket(GUID, storeget.SpecialServiceID.ToString(), "1", SplashActivity.Refresh_TokenOld, out RefreshToken, out SplashActivity.Refresh_TokenNew);
+                    saved = cls.SendSaveBasket(GUID, storeget.SpecialServiceID.ToString(), "1", SplashActivity.Refresh_TokenOld, out result, out SplashActivity.Refresh_TokenNew);
                     SplashActivity.Refresh_TokenOld = SplashActivity.Refresh_TokenNew;
 
 
@@ -124,7 +123,7 @@ namespace DordeVan
                 {
                     Progress.Cancel();
                     // A "login" reply is handled by ProductCount, which returns to the splash.
-                    if (task.IsFaulted || !saved && RefreshToken != "login")
+                    if (task.IsFaulted || !saved && result != "login")
                         new AlertDialog.Builder(this).SetTitle("اخطار").SetMessage("خطا در ارتباط با سرور. لطفاً دوباره تلاش کنید.").Show();
                     ProductCount();
 
@@ -150,7 +149,6 @@ namespace DordeVan
             else
             {
                 List<StoreGetBasketViewModel> BasketCountList = new List<StoreGetBasketViewModel>();
-                string zero = "0";
                 ClientsCode cls = new ClientsCode(GetString(Resource.String.PortalName));
                 string result = "";
                 bool found = false;
@@ -179,7 +177,7 @@ namespace DordeVan
                     else
                     {
 
-                        txtBasketCount.Text = zero;
+                        txtBasketCount.Text = "0";
                         Color c = new Color(192, 192, 192, 255);
                         btnShowBasket.SetBackgroundColor(c);
                         btnShowBasket.Enabled = false;

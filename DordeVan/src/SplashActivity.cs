@@ -30,7 +30,7 @@ namespace DordeVan
         public static ProgressDialog Progress;
         public string strLoginResult = "";
         public List<StudentInformationViewModel> checklogin;
-        public bool LoginResault;
+        public bool LoginResult;
         public static string Refresh_TokenOld = "";
         public static string Refresh_TokenNew = "";
        
@@ -67,8 +67,7 @@ namespace DordeVan
                 foreach (var item in jsonFiles)
                 {
                     string json = File.ReadAllText(item);
-                    var objec = Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(Login));
-                    Login file = (Login)objec;
+                    Login file = JsonConvert.DeserializeObject<Login>(json);
                     files.Add(file);
 
                 }
@@ -98,7 +97,7 @@ namespace DordeVan
 
                     ClientsCode client = new ClientsCode(GetString(Resource.String.PortalName));
 
-                    bool login = client.CheckLogin(etUsername.Text.ToString(), etPassword.Text.ToString(), out strLoginResult,out Refresh_TokenOld);
+                    bool login = client.CheckLogin(etUsername.Text, etPassword.Text, out strLoginResult,out Refresh_TokenOld);
                     Refresh_TokenNew = Refresh_TokenOld;
                     if (login)
                     {
@@ -126,12 +125,12 @@ namespace DordeVan
                             StudentInformationArray[4] = StudentInformation.NameBranch;
                             StudentInformationArray[5] = StudentInformation.PicLogo;
 
-                            BroadcastInitialize broadciast = new BroadcastInitialize();
-                            broadciast.ProtalName = GetString(Resource.String.PortalName);
-                            broadciast.UserId = StudentInformation.UserId;
-                            string lastmessage = JsonConvert.SerializeObject(broadciast);
+                            BroadcastInitialize broadcast = new BroadcastInitialize();
+                            broadcast.ProtalName = GetString(Resource.String.PortalName);
+                            broadcast.UserId = StudentInformation.UserId;
+                            string broadcastJson = JsonConvert.SerializeObject(broadcast);
 
-                            File.WriteAllText(Path.Combine(jsonPath, "BroadCast.json"), lastmessage);
+                            File.WriteAllText(Path.Combine(jsonPath, "BroadCast.json"), broadcastJson);
 
 
                         }
@@ -223,12 +222,12 @@ namespace DordeVan
                         StudentInformationArray[4] = StudentInformation.NameBranch;
                         StudentInformationArray[5] = StudentInformation.PicLogo;
 
-                        BroadcastInitialize broadciast = new BroadcastInitialize();
-                        broadciast.ProtalName = GetString(Resource.String.PortalName);
-                        broadciast.UserId = StudentInformation.UserId;
-                        string lastmessage = JsonConvert.SerializeObject(broadciast);
+                        BroadcastInitialize broadcast = new BroadcastInitialize();
+                        broadcast.ProtalName = GetString(Resource.String.PortalName);
+                        broadcast.UserId = StudentInformation.UserId;
+                        string broadcastJson = JsonConvert.SerializeObject(broadcast);
 
-                        File.WriteAllText(Path.Combine(jsonPath, "BroadCast.json"), lastmessage);
+                        File.WriteAllText(Path.Combine(jsonPath, "BroadCast.json"), broadcastJson);
 
                     }
 
